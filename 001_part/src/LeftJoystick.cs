@@ -19,7 +19,7 @@ public class LeftJoystick : MonoBehaviour
         this.deadZone = Vector2.zero;
         this.lastFingerId = -1;
         this.firstDeltaTime = 0.5f;
-        this.guiBoundary = new BoundaryLeft();
+        this.guiBoundary = new BoundaryLeft2();
     }
 
     public virtual void Start()
@@ -249,7 +249,7 @@ public class LeftJoystick : MonoBehaviour
 
     private Rect defaultRect;
 
-    public BoundaryLeft guiBoundary;
+    public BoundaryLeft2 guiBoundary;
 
     public Vector2 guiTouchOffset;
 
@@ -272,7 +272,7 @@ public class LeftJoystick : MonoBehaviour
     public float moveSpeed;
 
     [NonSerialized]
-    private static Joystick[] joysticks;
+    private static LeftJoystick[] joysticks;
 
     [NonSerialized]
     private static bool enumeratedJoysticks;
@@ -552,7 +552,7 @@ public class LeftJoystick2 : MonoBehaviour
     public ThirdPersonScript smoothCam;
 
     [NonSerialized]
-    private static Joystick[] joysticks;
+    private static LeftJoystick2[] joysticks;
 
     [NonSerialized]
     private static bool enumeratedJoysticks;

@@ -19,6 +19,8 @@ public class destroyGems : MonoBehaviour {
 	public int j;
 	public int currentCellValue;
 	public bool checkZerosComplete;
+	// True while checkZeros is clearing pieces, so leaving the level waits for it.
+	public bool smoothDestruction;
 	public GameObject tempGO;
 	public string tempGOName;
 	
@@ -42,6 +44,7 @@ public class destroyGems : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator checkZeros (){
+		smoothDestruction = true;
 		i = 0;
 		while (i < mainGameInstance.rows) {
 			j = 0;
@@ -86,6 +89,7 @@ public class destroyGems : MonoBehaviour {
 			i++;
 		}
 		
+		smoothDestruction = false;
 		// Set and tested straight away, so the inner check depends only on shuffle state and
 		// tryThisComplete.
 		checkZerosComplete = true;

@@ -1270,12 +1270,12 @@ public class mainGame : MonoBehaviour
 			if (swapTypeInstance.savedGame == 1)
 			{
 			}
-			else if ((objName == "SaveAndQuit") && (!destroyGemsInstance.smoothDestruction && !moveGemsInstance.dropNewGO && !cascading))
+			else if ((objName == "SaveAndQuit") && (!destroyGemsInstance.smoothDestruction && moveGemsInstance.tryThisComplete && !cascading))
 			{
 				yield return StartCoroutine(SaveGame());
 				LoadingScreenManager.LoadScene("SubLevelMenuScene");
 			}
-			else if ((objName == "backToMainMenu") && (!cascading && !destroyGemsInstance.smoothDestruction && !moveGemsInstance.dropNewGO && swapTypeInstance.savedGame == 0))
+			else if ((objName == "backToMainMenu") && (!cascading && !destroyGemsInstance.smoothDestruction && moveGemsInstance.tryThisComplete && swapTypeInstance.savedGame == 0))
 			{
 				backToMainMenuAnim["backToMainMenuDown"].speed = 1f;
 				backToMainMenuAnim.Play("backToMainMenuDown");
@@ -1300,7 +1300,7 @@ public class mainGame : MonoBehaviour
 				backToMainMenuAnim.Play("backToMainMenuDown");
 				// soundon is taken from the music setting and musicon from the sound setting. The
 				// MusicOnOff calls below use them in that crossed order.
-				soundon = stateMaintainScripMusicInstance.music == 1;
+				soundon = stateMaintainScripMusicInstance.backgroundMusic == 1;
 				musicon = stateMaintainScripMusicInstance.sound == 1;
 				
 				yield return new WaitForSeconds(backToMainMenuAnim["backToMainMenuDown"].clip.length *0.6f);

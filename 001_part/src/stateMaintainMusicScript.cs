@@ -29,6 +29,37 @@ public class stateMaintainMusicScript : MonoBehaviour
 	}
 	//***Init End***//
 	
+	//***MusicOnOff Start***//
+	// soundOn and musicOn are the new states of the sound effects and of the music, in that
+	// order (the options panel passes its soundon and musicon flags); stored with 1 meaning off.
+	public virtual void MusicOnOff(bool soundOn, bool musicOn)
+	{
+		sound = soundOn ? 0 : 1;
+		backgroundMusic = musicOn ? 0 : 1;
+		PlayerPrefs.SetInt("sound", sound);
+		PlayerPrefs.SetInt("music", backgroundMusic);
+		PlayerPrefs.Save();
+
+		sceneManager sceneManagerInstance = (sceneManager)GetComponent(typeof(sceneManager));
+		if (musicOn)
+		{
+			if (!sceneManagerInstance.audioMusic1.isPlaying)
+				sceneManagerInstance.audioMusic1.Play();
+		}
+		else
+			sceneManagerInstance.audioMusic1.Stop();
+		if (!soundOn)
+		{
+			AudioSource[] sounds = {sceneManagerInstance.audioSound1, sceneManagerInstance.soundBreakTile, sceneManagerInstance.soundLowTime,
+				sceneManagerInstance.SoundLevelCompleted, sceneManagerInstance.SoundLevelFailed, sceneManagerInstance.soundLighting,
+				sceneManagerInstance.soundFreezeStart, sceneManagerInstance.SoundAnkh, sceneManagerInstance.soundHammer,
+				sceneManagerInstance.soundBomb, sceneManagerInstance.soundBuy};
+			foreach (AudioSource source in sounds)
+				source.Stop();
+		}
+	}
+	//***MusicOnOff End***//
+	
 	//***GetAudioClip Start***//
 	public virtual AudioClip GetAudioClip(string music)
 	{

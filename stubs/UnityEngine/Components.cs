@@ -117,10 +117,11 @@ namespace UnityEngine
     {
         private double endsAt = -1;
         public AudioClip clip;
+        public bool loop;
 
         public bool isPlaying { get { return clip != null && Time.unscaledTime < endsAt; } }
 
-        public void Play() { if (clip != null) endsAt = Time.unscaledTime + clip.length; }
+        public void Play() { if (clip != null) endsAt = loop ? double.MaxValue : Time.unscaledTime + clip.length; }
         public void Stop() { endsAt = -1; }
     }
 
