@@ -202,6 +202,7 @@ public class mainGame : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator  Start ()
 	{
+		CacheSwapAnimGOs();
 		yield return StartCoroutine(LoadPrefabs());
 	}
 	
@@ -299,6 +300,7 @@ public class mainGame : MonoBehaviour
 		
 		// Pools have to exist before Spawn, which reuses pooled objects by name.
 		yield return StartCoroutine(InitialInstantiate());
+		yield return StartCoroutine(FillShuffleBag());
 		
 		twoSwap 	= swapTypeArray[0];
 		fourSwap 	= swapTypeArray[1];

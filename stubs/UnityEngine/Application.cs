@@ -138,7 +138,8 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Engine.Errors.Add(exception.ToString());
-            Engine.Output("Exception: " + exception);
+            string where = (exception.StackTrace ?? "").Split('\n')[0].Trim();
+            Engine.Output("Exception: " + exception.GetType().Name + ": " + exception.Message + " " + where);
         }
     }
 }

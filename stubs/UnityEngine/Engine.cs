@@ -13,7 +13,7 @@ namespace UnityEngine
 
         // Builds the top-level objects of a scene by name; an unknown name builds nothing.
         public static Action<string> BuildScene;
-        public static event Action<string> SceneLoaded;
+        public static Action<string> SceneLoaded;
         public static Action<string> Output = Console.WriteLine;
         public static readonly List<string> Errors = new List<string>();
         // Path prefix -> asset type, for Resources.Load without a type.
@@ -71,9 +71,15 @@ namespace UnityEngine
 
         internal static void OnSceneLoaded(string name) { SceneLoaded?.Invoke(name); }
 
-        // Asset files hold nothing: a prefab outside the scene, a texture, a material, a 1 s clip.
-        internal static Object BlankAsset(Type type, string name)
+        public static IReadOnlyList<Component> ComponentsOf(GameObject go) { return go.components; }
+
+        public static IReadOnlyDictionary<string, object> Prefs { get { return PlayerPrefs.Values; } }
+
+        // Asset files hold nothing: a prefab outside the scene (with the component asked for), a
+        // texture, a material, a 1 s clip.
+        public static Object BlankAsset(Type type, string name)
         {
+            if (typeof(Component).IsAssignableFrom(type)) return new GameObject(name, false).AddComponent(type);
             Object asset = type == typeof(GameObject) ? new GameObject(name, false)
                 : type == typeof(Texture2D) ? new Texture2D(64, 64)
                 : (Object)Activator.CreateInstance(type, true);
