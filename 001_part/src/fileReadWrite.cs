@@ -408,8 +408,8 @@ public string Convert(int num) {
 
 	iii = 0;
 	hexStr = string.Empty;
-	// quotients and remainders are fields and are never cleared, so longer results from earlier
-	// calls stay in them; remainders.length counts those old entries too.
+	// quotients and remainders are fields and keep longer results of earlier calls past iii, so
+	// only the first iii remainders belong to this number.
 	quotients[0] = num/16;
 	remainders[0] = num%16;
 	iii += 1;
@@ -421,14 +421,13 @@ public string Convert(int num) {
 		remainders[iii] = tQuo%16;
 		tQuoCheck = (int)quotients[iii];
 		iii += 1;
-		if (tQuoCheck <= 16) break;
+		if (tQuoCheck < 16) break;
 	}
 	
 
-	// The last quotient is looked up in a 16-entry table, so a value of 16 here would be past its
-	// end.
+	// The last quotient is below 16, a single digit of the 16-entry table.
 	hexStr += hexdictionary[tQuoCheck];
-	jjj=remainders.length-1;
+	jjj=iii-1;
 	while (jjj>=0) {
 		var bw = remainders[jjj];
 		hexStr += hexdictionary[(int)bw];
