@@ -202,7 +202,9 @@ public class mainGame : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator  Start ()
 	{
+		achChkInstance.GameInstances();
 		CacheSwapAnimGOs();
+		LoadSkyBox();
 		yield return StartCoroutine(LoadPrefabs());
 	}
 	
