@@ -143,6 +143,8 @@ public class Player
         if (full) text += go.activeInHierarchy ? " active" : " inactive";
         TextMesh mesh = Engine.ComponentsOf(go).OfType<TextMesh>().FirstOrDefault();
         if (mesh != null) text += " text \"" + mesh.text + "\"";
+        Texture picture = Engine.ComponentsOf(go).OfType<Renderer>().FirstOrDefault()?.material.mainTexture;
+        if (picture != null) text += " texture " + (picture.name == "" ? "" : picture.name + " ") + picture.width + "x" + picture.height;
         Animation animation = Engine.ComponentsOf(go).OfType<Animation>().FirstOrDefault();
         if (full && animation != null)
             foreach (AnimationState state in animation)

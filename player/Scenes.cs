@@ -16,7 +16,7 @@ public static class Scenes
             "FileManager: dontDestroy fileReadWrite swapType achChk sceneManager stateMaintainMusicScript fbWrapper iabWrapper othersWrapper",
             "Main Camera", "Splash: splashScreen",
         },
-        ["MainMenuScene"] = new[] { "Main Camera" },
+        ["MainMenuScene"] = new[] { "Main Camera: facebookMainMenu", "Login", "FBPicture", "Rate: Rate" },
         ["SubLevelMenuScene"] = new[] { "Main Camera" },
         ["MainGameScene"] = new[]
         {
@@ -30,6 +30,12 @@ public static class Scenes
             "lightningPowerUpButton", "crossPowerUpButton", "hourglassPowerUpButton", "rowPowerUpButton", "ankhPowerUpButton",
             "sameGemsPowerUpButton", "@@pausearea1", "pausearea1", "@@PauseGUI", "backToMainMenu", "SaveAndQuit", "pauseMenuOptions",
             "@@OptionsGUI", "MusicStatus", "SoundStatus", "LanguageStatus", "plus", "minus", "OptionDone", "cancle", "next",
+        },
+        ["cityScene"] = new[]
+        {
+            "Main Camera", "Facebook: facebookCity", "DisplayBoard", "DisplayBoardNotInstalled", "FBPicture",
+            "Recommend1", "Recommend2", "Recommend3", "Recommend4", "Recommend5",
+            "RecommendNotInstalled1", "RecommendNotInstalled2", "RecommendNotInstalled3", "RecommendNotInstalled4", "RecommendNotInstalled5",
         },
     };
 

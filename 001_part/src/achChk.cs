@@ -694,6 +694,8 @@ public class achChk : MonoBehaviour
 	
 	public virtual  IEnumerator CheckFacebookAchivements()
 	{
+		// Read again: facebookCity has just written its slot to the file, so the copy taken at Start is stale.
+		GetAchievementsFromFile();
 		UnityScript.Lang.Array fFriendPoke = dbFile.ReadSpecific("isPoked");
 		isFriendPoked = RuntimeServices.UnboxInt32(fFriendPoke[0]);
 		UnityScript.Lang.Array fRateReview = dbFile.ReadSpecific("isRev");
