@@ -59,7 +59,8 @@ public class Player
             case "wait": Frames((int)Math.Round(Number(w[1]) / 0.02)); break;
             case "frames": Frames(int.Parse(w[1])); break;
             case "click": Point(w[1]); Engine.Press(pointerPosition); Frame(); Engine.Release(pointerPosition); Frame(); break;
-            case "press": Point(w[1]); Engine.Press(pointerPosition); Frame(); break;
+            // The finger lands and stays a frame on the object before it moves on.
+            case "press": Point(w[1]); Engine.Press(pointerPosition); Frame(); Frame(); break;
             case "over": Point(w[1]); Frame(); break;
             case "release": Engine.Release(pointerPosition); Frame(); break;
             case "swipe":

@@ -210,7 +210,7 @@ public class scoreText : MonoBehaviour
             {
                 try
                 {
-                    tempScore = i + 3 * scoreForPC[i];
+                    tempScore = (i + 3) * scoreForPC[i];
                 }
                 catch { }
             }
