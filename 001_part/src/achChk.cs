@@ -670,7 +670,7 @@ public class achChk : MonoBehaviour
 	{
 		for ( var n = 0; n < powerUpsInstance.timesPUUsed.Length; ++n )
 		{
-			dbFile.WriteSpecific("puUse", n, powerUpsInstance.timesPUUsed[n]);
+			dbFile.WriteSpecific("puUse", n, powerUpsInstance.powerUpUsedReset[n]);
 		}
 		return UnityRuntimeServices.EmptyEnumerator;
 	}

@@ -1319,6 +1319,12 @@ public class mainGame : MonoBehaviour
 		
 		
 		}
+		// The power-up button: with a full meter it readies the chosen power-up for the next tap.
+		if (objName.Contains("PowerUpButton"))
+		{
+			powerClicked = 1;
+			powerUpsInstance.PowerbuttonClickedCheck();
+		}
 		if (objName == "cancle" || objName == "next" || objName == "OptionDone" || objName == "pauseMenuOptions" || objName == "plus" || objName == "minus" )
 		{
 			PlaySound();
