@@ -18,11 +18,12 @@ public static class Scenes
         },
         ["MainMenuScene"] = new[] { "Main Camera: facebookMainMenu", "Login", "FBPicture", "Rate: Rate" },
         ["SubLevelMenuScene"] = new[] { "Main Camera" },
+        ["AchAfterGame"] = new[] { "Main Camera" },
         ["MainGameScene"] = new[]
         {
-            "Main Camera: mainGame levelScript levelBuilder moveGems destroyGems swap scoreText saveGame shuffle powerUps MathModule achGame",
+            "Main Camera: mainGame levelScript levelBuilder moveGems destroyGems swap scoreText saveGame shuffle powerUps MathModule achGame endGame",
             "PU312: canonAnimation", "PU51: starAnimation", "PU01", "PU11", "PU31", "PU61", "PowerUpButton", "AnkhText", "AnkhText2",
-            "LevelText", "LevelText2", "Timebar", "GameOverFireWorks", "shuffle", "AchGame", "moneyRun", "penaltyGems", "NothingGO",
+            "LevelText", "LevelText2", "Timebar", "GameOverFireWorks", "shuffle", "AchGame: achGameColliders", "moneyRun", "penaltyGems", "NothingGO",
             "@@SwapSwipe", "@@2SwapAnim", "@@2SwapAnim1", "@@2SwapAnim2", "@@4SwapAnim", "@@4SwapAnim1", "@@4SwapAnim2", "@@4SwapAnim3",
             "@@4SwapAnim4", "@@PopSwapAnim", "@@PopSwapAnim1", "@@PopSwapAnim2", "@@PopSwapAnim3", "@@PopSwapAnim4", "@@PopChainAnim",
             "@@PopChainAnim1", "@@PopChainAnim2", "@@PopChainAnim3", "@@PopChainAnim4",

@@ -328,8 +328,14 @@ public class mainGame : MonoBehaviour
 			}
 		}
 		
+		// The saved board is back on the table, so a later load starts its level afresh.
 		if (loadedGame == true)
+		{
 			loadedGame = false;
+			PlayerPrefs.SetInt("sg", 0);
+			PlayerPrefs.Save();
+			swapTypeInstance.savedGame = 0;
+		}
 		
 		if (hasRestarted == true)
 			hasRestarted = false;
@@ -1265,7 +1271,7 @@ public class mainGame : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator AnythingButGem(string objName){
 
-		if (objName == "backToMainMenu" || objName == "SaveAndQuit")
+		if (objName == "backToMainMenu" || objName == "SaveAndQuit" || objName == "pausearea1")
 		{
 			GameObject pauseGo = GameObject.Find("@@pausearea1");
 			PlaySound();
