@@ -62,6 +62,11 @@ public class Player
             case "press": Point(w[1]); Engine.Press(pointerPosition); Frame(); break;
             case "over": Point(w[1]); Frame(); break;
             case "release": Engine.Release(pointerPosition); Frame(); break;
+            case "move":
+                pointerPosition += new Vector3(Number(w[1]), Number(w[2]), 0);
+                Engine.Move(pointerPosition);
+                Frame();
+                break;
             case "swipe":
                 Point(w[1]);
                 Engine.Press(pointerPosition);
@@ -115,7 +120,7 @@ public class Player
 
     private void Point(string name)
     {
-        Engine.Pointer = Object(name);
+        Engine.Pointer = name == "-" ? null : Object(name);
         pointerPosition = Centre;
     }
 
@@ -141,6 +146,11 @@ public class Player
     {
         string text = go.name + " " + go.transform.position;
         if (full) text += go.activeInHierarchy ? " active" : " inactive";
+        Vector3 scale = go.transform.localScale;
+        if (full && (scale.x != 1 || scale.y != 1 || scale.z != 1))
+            text += string.Format(CultureInfo.InvariantCulture, " scale ({0:0.00}, {1:0.00}, {2:0.00})", scale.x, scale.y, scale.z);
+        Vector3 turn = go.transform.eulerAngles;
+        if (full && (turn.x != 0 || turn.y != 0 || turn.z != 0)) text += " rotation " + turn;
         TextMesh mesh = Engine.ComponentsOf(go).OfType<TextMesh>().FirstOrDefault();
         if (mesh != null) text += " text \"" + mesh.text + "\"";
         Animation animation = Engine.ComponentsOf(go).OfType<Animation>().FirstOrDefault();

@@ -17,6 +17,26 @@ public static class Scenes
             "Main Camera", "Splash: splashScreen",
         },
         ["MainMenuScene"] = new[] { "Main Camera" },
+        ["MenuScene"] = new[]
+        {
+            "Main Camera: statsDisplay", "EpochText", "EpochText2", "LevelsCompleteText", "LevelsCompleteText2", "CurrentCurrencyGOs",
+            "LifetimeCurrencyGOs", "TrophyGO", "BuildingsGO", "EraFrame",
+        },
+        ["StoreMenuScene"] = new[]
+        {
+            "Main Camera: storeDisplay buttonEffect", "PopUp", "BuyGems5", "BuyGems30", "BuyGems70", "BuyGems150", "BuyAxM5000",
+            "BuyAxM50000", "BuyAxM250000", "BuyAxM500000", "TradeSupplies", "TradeFood", "TradeGold", "TradeGiftBox", "BuyAxm", "BuyGems",
+            "TradeSuccButton",
+        },
+        ["giftBoxScene"] = new[] { "Main Camera: MathModule randomBox", "PrizeText", "PrizeText2", "Chest", "ChestTop2", "switchScene" },
+        ["TrophyScene"] = new[]
+        {
+            "Main Camera: trophyScene", "Trophy1Charkha", "Trophy2KeepSafeBox", "Trophy3Sword", "Trophy4DancingGirl", "Trophy5Kohinoor",
+            "Trophy6Sceptre", "Trophy7Brooch", "Trophy8SpiceBag", "Wall1Charka", "Wall2KeepSafe", "Wall3Tipu", "Wall4DancingGirl",
+            "Wall5Kohinoor", "Wall6Sceptre", "Wall7Brooch", "Wall8SpiceBag", "Light1Charkha", "Light2KeepSafe", "Light3Tipu",
+            "Light4DancingGirl", "Light5Kohinoor", "Light6Sceptre", "Light7Brooch", "Light8SpiceBag",
+        },
+        ["CreditsScene"] = new[] { "Main Camera: credits buttonEffect", "GameObject", "backCredits" },
         ["SubLevelMenuScene"] = new[] { "Main Camera" },
         ["MainGameScene"] = new[]
         {

@@ -252,7 +252,6 @@ public class randomBox : MonoBehaviour
         // Flush before the achievement checks so they can see the new totals.
         dbFile.WriteAll();
         yield return StartCoroutine(achChkInstance.CheckGemsAchieve());
-		yield return StartCoroutine(achChkInstance.CheckUnitsAchievement());
     }
 
     public virtual void SpawnPrize(GameObject trophyGO, string trophyName, float amt)

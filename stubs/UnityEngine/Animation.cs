@@ -1,7 +1,7 @@
 // Stand-in for Unity's legacy Animation: a state per clip name (an unknown name is a blank 1 s
-// clip) that plays from its time at its speed until the clip's end (backwards with a negative
-// speed). Clips made in code keep their curves, which move the transform (localPosition.x/y/z)
-// while they play and on Sample().
+// clip, and the default clip when the Animation has none) that plays from its time at its speed
+// until the clip's end (backwards with a negative speed). Clips made in code keep their curves,
+// which move the transform (localPosition.x/y/z) while they play and on Sample().
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -95,7 +95,11 @@ namespace UnityEngine
             get
             {
                 if (!states.TryGetValue(name, out AnimationState state))
+                {
                     states[name] = state = new AnimationState { clip = new AnimationClip { name = name }, name = name };
+                    // Blank art: with no default clip, the first clip asked for is its default.
+                    if (clip == null) clip = state.clip;
+                }
                 return state;
             }
         }

@@ -61,6 +61,8 @@ namespace UnityEngine
             Input.up[button] = true;
         }
 
+        public static void Move(Vector3 position) { Input.mousePosition = position; }
+
         public static void SetTouch(Touch touch)
         {
             Input.touches.RemoveAll(t => t.fingerId == touch.fingerId);
