@@ -63,6 +63,11 @@ public class Player
             case "press": Point(w[1]); Engine.Press(pointerPosition); Frame(); Frame(); break;
             case "over": Point(w[1]); Frame(); break;
             case "release": Engine.Release(pointerPosition); Frame(); break;
+            case "move":
+                pointerPosition += new Vector3(Number(w[1]), Number(w[2]), 0);
+                Engine.Move(pointerPosition);
+                Frame();
+                break;
             case "swipe":
                 Point(w[1]);
                 Engine.Press(pointerPosition);
@@ -116,7 +121,7 @@ public class Player
 
     private void Point(string name)
     {
-        Engine.Pointer = Object(name);
+        Engine.Pointer = name == "-" ? null : Object(name);
         pointerPosition = Centre;
     }
 
@@ -142,6 +147,11 @@ public class Player
     {
         string text = go.name + " " + go.transform.position;
         if (full) text += go.activeInHierarchy ? " active" : " inactive";
+        Vector3 scale = go.transform.localScale;
+        if (full && (scale.x != 1 || scale.y != 1 || scale.z != 1))
+            text += string.Format(CultureInfo.InvariantCulture, " scale ({0:0.00}, {1:0.00}, {2:0.00})", scale.x, scale.y, scale.z);
+        Vector3 turn = go.transform.eulerAngles;
+        if (full && (turn.x != 0 || turn.y != 0 || turn.z != 0)) text += " rotation " + turn;
         TextMesh mesh = Engine.ComponentsOf(go).OfType<TextMesh>().FirstOrDefault();
         if (mesh != null) text += " text \"" + mesh.text + "\"";
         Texture picture = Engine.ComponentsOf(go).OfType<Renderer>().FirstOrDefault()?.material.mainTexture;
