@@ -16,6 +16,7 @@ public class Player
     private string lastLine;
     private int repeats;
     private string lastGui = "";
+    private Material lastSky;
     private Vector3 pointerPosition = Centre;
 
     public Player(string dataPath, int? seed, TextWriter output)
@@ -58,7 +59,14 @@ public class Player
             case "load": Engine.LoadLevel(w[1]); break;
             case "wait": Frames((int)Math.Round(Number(w[1]) / 0.02)); break;
             case "frames": Frames(int.Parse(w[1])); break;
-            case "click": Point(w[1]); Engine.Press(pointerPosition); Frame(); Engine.Release(pointerPosition); Frame(); break;
+            case "click":
+                Point(w[1]);
+                int button = w.Count > 2 ? int.Parse(w[2]) : 0;
+                Engine.Press(pointerPosition, button);
+                Frame();
+                Engine.Release(pointerPosition, button);
+                Frame();
+                break;
             case "press": Point(w[1]); Engine.Press(pointerPosition); Frame(); break;
             case "over": Point(w[1]); Frame(); break;
             case "release": Engine.Release(pointerPosition); Frame(); break;
@@ -111,6 +119,8 @@ public class Player
         string gui = string.Join(" | ", Engine.Drawn.Where(d => !d.StartsWith("texture")));
         if (gui != lastGui) Print("gui: " + gui);
         lastGui = gui;
+        if (RenderSettings.skybox != lastSky) Print("sky: " + RenderSettings.skybox);
+        lastSky = RenderSettings.skybox;
     }
 
     private void Point(string name)
@@ -147,6 +157,7 @@ public class Player
         if (full && animation != null)
             foreach (AnimationState state in animation)
                 if (state.enabled) text += " playing " + state.name;
+        if (full && go.transform.eulerAngles.magnitude > 0.05f) text += " rotation " + go.transform.eulerAngles;
         return text;
     }
 
@@ -154,6 +165,7 @@ public class Player
     {
         if (value is int[,] grid)
             return string.Join(" / ", Enumerable.Range(0, grid.GetLength(0)).Select(i => string.Join(",", Enumerable.Range(0, grid.GetLength(1)).Select(j => grid[i, j]))));
+        if (value is UnityEngine.Object asset) return asset.name;
         if (value is IEnumerable items && !(value is string))
             return string.Join(",", items.Cast<object>().Select(Format));
         return Convert.ToString(value, CultureInfo.InvariantCulture);

@@ -1,14 +1,30 @@
 // The host's part of each scene: its top-level objects, as blank placeholders by name, and which
 // of the game's scripts sit on which of them, read from how the scripts look each other up.
-// "Name" is a placeholder; "Name: scriptA scriptB" carries those scripts.
+// "Name" is a placeholder; "Name: scriptA scriptB" carries those scripts; "Parent/Name" is a child;
+// "Name{a-b}" stands for the entries a to b, every {a-b} of the entry taking the same number.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Scenes
 {
+    // The city's 25 buildings (buildingMainMenu finds each and its "<name>Bld" / "Unbuilt<name>").
+    private static readonly string[] cityBuildings =
+    {
+        "Hut", "Field", "PashupatiTemple", "SawMill", "TheGreatBath", "QutubMinar", "GoldenTemple", "Mine", "Granary", "Claypit",
+        "Redfort", "Smithy", "Well", "Townsquare", "Pottery", "JamaMasjid", "Quarry", "Tavern", "School", "Windmill",
+        "GatewayofIndia", "Market", "Boats", "Lighthouse", "Fountain",
+    };
+
+    // Where each touch pad sits (its GUITexture's pixelInset, pixels from the bottom left).
+    private static readonly Dictionary<string, Rect> pads = new Dictionary<string, Rect>
+    {
+        ["LeftJoystick"] = new Rect(20, 20, 120, 120), ["RightJoystick"] = new Rect(660, 20, 120, 120),
+    };
+
     private static readonly Dictionary<string, string[]> wiring = new Dictionary<string, string[]>
     {
         ["SplashScene"] = new[]
@@ -16,7 +32,11 @@ public static class Scenes
             "FileManager: dontDestroy fileReadWrite swapType achChk sceneManager stateMaintainMusicScript fbWrapper iabWrapper othersWrapper",
             "Main Camera", "Splash: splashScreen",
         },
-        ["MainMenuScene"] = new[] { "Main Camera" },
+        ["MainMenuScene"] =
+        [
+            "Main Camera",
+            "City: buildingMainMenu", "TajMahal", .. cityBuildings,
+        ],
         ["SubLevelMenuScene"] = new[] { "Main Camera" },
         ["MainGameScene"] = new[]
         {
@@ -31,18 +51,44 @@ public static class Scenes
             "sameGemsPowerUpButton", "@@pausearea1", "pausearea1", "@@PauseGUI", "backToMainMenu", "SaveAndQuit", "pauseMenuOptions",
             "@@OptionsGUI", "MusicStatus", "SoundStatus", "LanguageStatus", "plus", "minus", "OptionDone", "cancle", "next",
         },
+        ["cityScene"] =
+        [
+            "PokeCamera", "FocusCamera: buildingFocus", "ThirdPersonCamera: ThirdPersonScript", "Main Camera: CitySmoothFollow Fpc",
+            "EpochMenuCamera: SmoothLookAt", "LookAt", "TPCLookAt", "LeftJoystick: LeftJoystick LeftJoystick2", "RightJoystick: RightJoystick",
+            "City: buildingMainMenu newBuybuild LoadSkybox", "TajMahal", "CompNotBuilt", "CompFullGame", "CompDemoGame",
+            "Tutorial", "Tutorial/Tutorialtext1", "Tutorial/Tutorialtext2",
+            "curraxmText", "currfoodText", "currsuppText", "currgoldText", "currgemText", "epoch{1-5}", "leftCube", "rightCube",
+            "Goto{0-24}", "purr{0-24}",
+            // Reward signs: for the buildings whose reward row is not empty and those with an upgrade.
+            "bldreward{2-5}", "bldreward{7-10}", "bldreward{12-15}", "bldreward{17-20}", "bldreward{22-24}",
+            "upgreward1", "upgreward3", "upgreward{7-8}", "upgreward{11-12}", "upgreward{16-17}", "upgreward{21-22}",
+            "Head{0-24}", "Head{0-24}/headText{0-24}", "Head{0-24}/axmText{0-24}", "Head{0-24}/suppText{0-24}", "Head{0-24}/goldText{0-24}",
+            "Head{0-24}/foodText{0-24}", "Head{0-24}/gemText{0-24}", "Head{0-24}/timeText{0-24}", "Head{0-24}/axmGO{0-24}",
+            "Head{0-24}/suppGO{0-24}", "Head{0-24}/goldGO{0-24}", "Head{0-24}/foodGO{0-24}", "Head{0-24}/gemGO{0-24}", "Head{0-24}/timeGO{0-24}",
+            "Head{0-24}/BuyButton{0-24}", "Head{0-24}/BuyButtonText{0-24}", "Head{0-24}/BuildButtonText{0-24}",
+            "Head{0-24}/InstantButtonText{0-24}", "Head{0-24}/UpgradeButtonText{0-24}", .. cityBuildings,
+        ],
     };
 
     public static void Build(string scene)
     {
         if (wiring.TryGetValue(scene, out string[] objects))
-            foreach (string entry in objects) Make(entry);
+            foreach (string entry in objects)
+            {
+                Match range = Regex.Match(entry, @"\{(\d+)-(\d+)\}");
+                if (!range.Success) Make(entry);
+                else
+                    for (int i = int.Parse(range.Groups[1].Value); i <= int.Parse(range.Groups[2].Value); i++)
+                        Make(entry.Replace(range.Value, i.ToString()));
+            }
     }
 
     public static GameObject Make(string entry)
     {
         string[] parts = entry.Split(':');
-        GameObject go = new GameObject(parts[0].Trim());
+        string[] path = parts[0].Trim().Split('/', 2);
+        GameObject go = path.Length == 1 ? new GameObject(path[0]) : GameObject.Find(path[0]).transform.Find(path[1]).gameObject;
+        if (pads.TryGetValue(go.name, out Rect inset)) go.GetComponent<GUITexture>().pixelInset = inset;
         if (parts.Length > 1)
             foreach (string script in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries)) Attach(go, script);
         return go;

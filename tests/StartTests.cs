@@ -11,10 +11,12 @@ public class StartTests
         GameObject fileManager = GameObject.Find("FileManager");
         Assert.True(File.Exists(Path.Combine(play.DataPath, "JOTEData.txt")));
 
-        string printed = play.Run("click Splash", "send Splash IsReady", "wait 1.2");
-
+        play.Run("click Splash");
         Assert.Equal(5f, Time.timeScale);
+        string printed = play.Run("send Splash IsReady", "wait 1.2");
+
         Assert.Contains("scene MainMenuScene loaded", printed);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Same(fileManager, GameObject.Find("FileManager"));
         Assert.True(fileManager.GetComponent<fileReadWrite>().fileReady);
         Assert.Empty(Engine.Errors);

@@ -817,7 +817,7 @@ public virtual void ShowUpgTimer() {
     HideBldReward(buildThisIndex);
     HideUpgReward(buildThisIndex);
     
-    timerStart((float)timeFinish - (float)timeTakenSec);
+    timerStart((float)(timeFinish - timeTakenSec));
 
     long tnow = timeFinish - timeTakenSec;
 
@@ -928,7 +928,7 @@ public virtual void ShowTimerUnderConst(int xx) {
     suppTextGO.SetActive(false);
     timeTextGO.SetActive(true);
 
-    timerStart((float)timeFinish - (float)timeTakenSec);
+    timerStart((float)(timeFinish - timeTakenSec));
  
  long tnow = timeFinish - timeTakenSec;
 
@@ -2700,13 +2700,12 @@ public virtual void FinishBoardToDisplay() {
 
       int levelsCompleted=0;
 
-      // This count goes up before the zero test, so the first 0 is counted too. Example: 1,1,0
-      // gives 3. With no zero, it equals the array length.
+      // Only completed levels before the first 0 are counted, as in Start. Example: 1,1,0 gives 2.
       for(i=0;i<lvlCompArr.Length;i++){
-              levelsCompleted++;
               if(lvlCompArr[i] == 0){
               break;
               }
+              levelsCompleted++;
       }
 
       // The end boards appear only at the level limits: 100 for premium and 15 otherwise. The
