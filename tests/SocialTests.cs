@@ -27,7 +27,8 @@ public class SocialTests
         Assert.Same(wrapper.Pics[0], GameObject.Find("DisplayBoard").transform.Find("Pic1").renderer.material.mainTexture);
         Assert.Equal("Bob Ray", GameObject.Find("DisplayBoard").transform.Find("Name1").GetComponent<TextMesh>().text);
         Assert.Equal("Cy", GameObject.Find("DisplayBoardNotInstalled").transform.Find("Name1").GetComponent<TextMesh>().text);
-        Assert.Equal("A Pig In A Poke", GameObject.Find("Head").GetComponent<TextMesh>().text);
+        GameObject banner = Play.Script<facebookCity>("Facebook").achBorder;
+        Assert.Equal("A Pig In A Poke", banner.transform.Find("Head").GetComponent<TextMesh>().text);
         string printed = play.Run("wait 4", "click RecommendNotInstalled1", "wait 4", "click Recommend1", "wait 4");
         Assert.Contains("to 9", printed);
         Assert.Contains("to 8", printed);
@@ -35,7 +36,7 @@ public class SocialTests
         Assert.Contains("isRec:1", play.SaveFile);
         Assert.Equal(1, Ach(play, 72));
         Assert.Equal(1, Ach(play, 74));
-        Assert.Null(GameObject.Find("MainCameraAch1"));
+        Assert.False(banner.activeSelf);
 
         new Play(dataPath: play.DataPath).Run("frames 1");
         Assert.True(Play.Script<fbWrapper>("FileManager").gotUserInfo);

@@ -59,7 +59,8 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool activeSelf = true;
+        private bool selfActive = true;
+        public bool activeSelf { get { return selfActive; } }
         internal bool inScene;
         internal bool keptOnLoad;
 
@@ -90,8 +91,8 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value) return;
-            activeSelf = value;
+            if (selfActive == value) return;
+            selfActive = value;
             if (value) World.Awaken(this);
             else World.StopCoroutines(this);
         }

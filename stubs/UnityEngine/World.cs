@@ -106,7 +106,7 @@ namespace UnityEngine
         internal static GameObject Clone(GameObject source, Transform parent)
         {
             GameObject clone = new GameObject(source.name, parent == null || parent.gameObject.inScene);
-            clone.activeSelf = source.activeSelf;
+            if (!source.activeSelf) clone.SetActive(false);
             clone.components.Clear();
             foreach (Component component in source.components) clone.components.Add(component.CloneFor(clone));
             clone.transform.localPosition = source.transform.localPosition;
