@@ -1,0 +1,115 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelEndTests
+{
+    private static fileReadWrite File { get { return Play.Script<fileReadWrite>("FileManager"); } }
+    private static mainGame Game { get { return Play.Script<mainGame>("Main Camera"); } }
+
+    private static int Saved(string line, int index)
+    {
+        return Boo.Lang.Runtime.RuntimeServices.UnboxInt32(File.ReadSpecific(line)[index]);
+    }
+
+    // Level 1's four blocks lie under the bomb's 3x3 when it lands on cell 3,3.
+    private static string BombLevelOne(Play play)
+    {
+        play.Run("set FileManager swapType.levelNumber 1", "load MainGameScene", "click twoswap", "click swapok",
+            "click bombPowerUpButton", "click swapok", "wait 2");
+        Play.Script<powerUps>("Main Camera").powerUpMeter = 15;
+        return play.Run("frames 1", "click PowerUpButton", "click " + PuzzleTests.Piece(3, 3), "wait 12");
+    }
+
+    [Fact]
+    public void ClearingEveryBlockEndsTheLevelWithItsResultsSavedAndItsAchievementQueued()
+    {
+        Play play = new Play(4);
+        File.WriteSpecific("puPurch", 1, 1);
+        File.WriteAll();
+        string printed = BombLevelOne(play);
+
+        Assert.Contains("scene AchAfterGame loaded", printed);
+        Assert.Equal(1, Saved("lvlComp", 0));
+        Assert.Equal(1, Saved("lvlPop1", 0));
+        Assert.Equal(1, Saved("puUse", 1));
+        Assert.True(Saved("currCurr", 0) > 200 && Saved("lifeCurr", 0) == Saved("currCurr", 0));
+        Assert.Equal(2, PlayerPrefs.GetInt("lvl"));
+        Assert.Equal("city", PlayerPrefs.GetString("CORG"));
+        Assert.Equal("mainGameScene", Play.Script<sceneManager>("FileManager").prevScene);
+        Assert.Equal(45, Play.Script<achChk>("FileManager").showAfterGame[0]);
+        Assert.Equal(1, Saved("achs", 45));
+
+        BombLevelOne(play);
+        Assert.Equal(2, Saved("puUse", 1));
+        Assert.Equal(2, Saved("lvlComp", 0));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void RunningOutOfTimeRestartsTheLevel()
+    {
+        Play play = PuzzleTests.StartLevel("twoswap");
+        Assert.Contains("scene MainGameScene loaded", play.Run("wait 120"));
+        Assert.Equal(0, Saved("lvlComp", 0));
+        Assert.Equal(1, Play.Script<swapType>("FileManager").levelNumber);
+    }
+
+    [Fact]
+    public void ARestartIsPaidInTheLargestResourceOrAGemAndRefusedWhenShort()
+    {
+        Play play = PuzzleTests.StartLevel("twoswap");
+        Game.CalculatePenalty();
+        Assert.Equal(200, Game.greaterValue);
+        Play.Script<levelScript>("Main Camera").levelNumber = 25;
+        Assert.Equal(1000, Game.ReturnFivePercent(20000));
+        Play.Script<levelScript>("Main Camera").levelNumber = 100;
+        Assert.Equal(10000, Game.ReturnFivePercent(20000));
+        Play.Script<levelScript>("Main Camera").levelNumber = 1;
+
+        Game.resourcesClicked = true;
+        Assert.Contains("scene MainGameScene loaded", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
+        Assert.Equal(0, Saved("currCurr", 0));
+        Assert.Equal(1, Saved("lvlRest1", 0));
+
+        play.Run("click twoswap", "click swapok", "wait 1", "set \"Main Camera\" mainGame.gemsClicked true");
+        Assert.Contains("scene MainGameScene loaded", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
+        Assert.Equal(0, Saved("currCurr", 4));
+        Assert.Equal(1, Saved("lvlRest2", 0));
+
+        play.Run("click twoswap", "click swapok", "wait 1", "set \"Main Camera\" mainGame.gemsClicked true");
+        Assert.DoesNotContain("scene", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
+        Game.CalculatePenalty();
+        Game.RestartCheck();
+        Assert.Equal(Color.red, GameObject.Find("penaltyGems").renderer.material.color);
+        Assert.Equal(1, Saved("lvlRest2", 0));
+    }
+
+    [Fact]
+    public void SaveAndQuitResumesTheSameBoardTimeAndCountersOnce()
+    {
+        Play play = PuzzleTests.StartLevel("twoswap", 45);
+        var (i, j) = PuzzleTests.FindSwap(true);
+        play.Run("swipe " + PuzzleTests.Piece(i, j) + " 50 0", "wait 4");
+        int[,] board = (int[,])Game.array.Clone();
+        int[,] tiles = (int[,])Play.Script<levelBuilder>("Main Camera").levelArray2.Clone();
+        float time = Play.Script<levelBuilder>("Main Camera").timeRemaining;
+        scoreText score = Play.Script<scoreText>("Main Camera");
+        int[] counters = (int[])score.scoreCounter.Clone();
+        float points = score.currentScore;
+        Assert.True(points > 0);
+
+        Assert.Contains("scene SubLevelMenuScene loaded", play.Run("click SaveAndQuit", "frames 2"));
+        play.Run("load MainGameScene", "click twoswap", "click swapok", "frames 60");
+        Assert.Equal(board, Game.array);
+        Assert.Equal(tiles, Play.Script<levelBuilder>("Main Camera").levelArray2);
+        Assert.InRange(Play.Script<levelBuilder>("Main Camera").timeRemaining, time - 2f, time);
+        Assert.Equal(counters, Play.Script<scoreText>("Main Camera").scoreCounter);
+        Assert.Equal(points, Play.Script<scoreText>("Main Camera").currentScore);
+        Assert.Equal(0, PlayerPrefs.GetInt("sg"));
+
+        Assert.Contains("scene SubLevelMenuScene loaded", play.Run("click pausearea1", "wait 1", "click backToMainMenu", "wait 2"));
+        Assert.False(GameObject.Find("FileManager").GetComponent<swapType>().savedGame == 1);
+        Assert.Empty(Engine.Errors);
+    }
+}
