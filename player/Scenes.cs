@@ -123,7 +123,7 @@ public static class Scenes
         Type type = typeof(mainGame).Assembly.GetType(script) ?? typeof(GameObject).Assembly.GetType("UnityEngine." + script);
         Component component = go.AddComponent(type);
         foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-            if (!field.IsNotSerialized && IsAsset(field.FieldType) && field.GetValue(component) == null)
+            if (!field.IsDefined(typeof(NonSerializedAttribute)) && IsAsset(field.FieldType) && field.GetValue(component) == null)
                 field.SetValue(component, Engine.BlankAsset(field.FieldType, field.Name));
     }
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
+using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
-using Array = UnityScript.Lang.Array;
 
 public partial class facebookCity
 {
@@ -11,37 +9,39 @@ public partial class facebookCity
 	// "Name" + (i + 1)), the row whose "Recommend" + (i + 1) button invites that friend.
 	public virtual void  DisplayUserFriendsProfilePictureInstalled()
 	{
-		for (count = fbWrapperObject.Pics.Count, i = 0; i < count; i++)
-		{
-			myTexture = fbWrapperObject.Pics[i];
-			goDisplay.transform.Find("Pic" + (i + 1)).gameObject.renderer.material.mainTexture = myTexture;
-		}
+		DisplayPictures(fbWrapperObject.Pics, goDisplay);
 	}
 	
 	public virtual void  DisplayUserFriendsProfileNameInstalled()
 	{
-		for (count = fbWrapperObject.Name.Count, i = 0; i < count; i++)
-		{
-			TextMesh nameText = (TextMesh) goDisplay.transform.Find("Name" + (i + 1)).gameObject.GetComponent(typeof(TextMesh));
-			nameText.text = fbWrapperObject.Name[i];
-		}
+		DisplayNames(fbWrapperObject.Name, goDisplay);
 	}
 	
 	public virtual void  DisplayUserFriendsProfilePictureNotInstalled()
 	{
-		for (count = fbWrapperObject.PicsNotInstalled.Count, i = 0; i < count; i++)
-		{
-			myTexture = fbWrapperObject.PicsNotInstalled[i];
-			goDisplayNotInstalled.transform.Find("Pic" + (i + 1)).gameObject.renderer.material.mainTexture = myTexture;
-		}
+		DisplayPictures(fbWrapperObject.PicsNotInstalled, goDisplayNotInstalled);
 	}
 	
 	public virtual void  DisplayUserFriendsProfileNameNotInstalled()
 	{
-		for (count = fbWrapperObject.NameNotInstalled.Count, i = 0; i < count; i++)
+		DisplayNames(fbWrapperObject.NameNotInstalled, goDisplayNotInstalled);
+	}
+	
+	public virtual void  DisplayPictures(List<Texture2D> pictures, GameObject board)
+	{
+		for (count = pictures.Count, i = 0; i < count; i++)
 		{
-			TextMesh nameText = (TextMesh) goDisplayNotInstalled.transform.Find("Name" + (i + 1)).gameObject.GetComponent(typeof(TextMesh));
-			nameText.text = fbWrapperObject.NameNotInstalled[i];
+			myTexture = pictures[i];
+			board.transform.Find("Pic" + (i + 1)).gameObject.renderer.material.mainTexture = myTexture;
+		}
+	}
+	
+	public virtual void  DisplayNames(List<string> names, GameObject board)
+	{
+		for (count = names.Count, i = 0; i < count; i++)
+		{
+			TextMesh nameText = (TextMesh) board.transform.Find("Name" + (i + 1)).gameObject.GetComponent(typeof(TextMesh));
+			nameText.text = names[i];
 		}
 	}
 }
