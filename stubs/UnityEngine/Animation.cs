@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1 }
 
     public sealed class Keyframe
     {
@@ -78,9 +78,6 @@ namespace UnityEngine
         public float time;
         public float speed = 1f;
         public bool enabled;
-        public WrapMode wrapMode;
-
-        public float length { get { return clip.length; } }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -133,11 +130,6 @@ namespace UnityEngine
             state.time = 0;
         }
 
-        public void Stop()
-        {
-            foreach (AnimationState state in states.Values) { state.enabled = false; state.time = 0; }
-        }
-
         public void Sample()
         {
             foreach (AnimationState state in states.Values)
@@ -164,18 +156,12 @@ namespace UnityEngine
                 foreach (AnimationState state in animation.states.Values.Where(s => s.enabled).ToList())
                 {
                     state.time += Time.deltaTime * state.speed;
-                    WrapMode mode = state.wrapMode != WrapMode.Default ? state.wrapMode : animation.wrapMode;
                     float length = state.clip.length;
-                    if (mode == WrapMode.Loop && length > 0) state.time %= length;
                     if (state.time >= length || state.time <= 0 && state.speed < 0)
                     {
-                        state.time = Mathf.Clamp(state.time, 0, length);
-                        state.clip.SampleAt(animation.gameObject, state.time);
-                        if (mode != WrapMode.ClampForever)
-                        {
-                            state.enabled = false;
-                            state.time = 0;
-                        }
+                        state.clip.SampleAt(animation.gameObject, Mathf.Clamp(state.time, 0, length));
+                        state.enabled = false;
+                        state.time = 0;
                         continue;
                     }
                     state.clip.SampleAt(animation.gameObject, state.time);
@@ -189,7 +175,7 @@ namespace UnityEngine
         {
             Animation copy = (Animation)base.CloneFor(go);
             copy.states = states.ToDictionary(s => s.Key, s => new AnimationState
-                { clip = s.Value.clip, name = s.Value.name, speed = s.Value.speed, wrapMode = s.Value.wrapMode });
+                { clip = s.Value.clip, name = s.Value.name, speed = s.Value.speed });
             return copy;
         }
     }

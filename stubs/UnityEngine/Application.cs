@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string persistentDataPath { get { return Engine.DataPath; } }
-        public static string loadedLevelName { get; internal set; } = "";
 
         // Takes effect at the end of the frame.
         public static void LoadLevel(string name) { World.pendingLevel = name; }

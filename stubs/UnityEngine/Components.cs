@@ -67,10 +67,7 @@ namespace UnityEngine
         public bool HitTest(Vector3 screenPosition) { return pixelInset.Contains(screenPosition); }
     }
 
-    public sealed class GUITexture : GUIElement
-    {
-        public Texture texture;
-    }
+    public sealed class GUITexture : GUIElement { }
 
     public sealed class Light : Behaviour
     {

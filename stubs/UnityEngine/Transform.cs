@@ -1,12 +1,11 @@
 // Stand-in for Unity's Transform: a position kept relative to the parent (parents move their
 // children; a parent's rotation and scale are not applied to them), a rotation and a scale.
 // Find returns the named child, creating a blank one when the scene's art would have held it.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         private Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -38,9 +37,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Transform Find(string name)
         {

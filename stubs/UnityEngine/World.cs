@@ -191,7 +191,6 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToList())
                 if (!root.keptOnLoad) Remove(root);
             invokes.RemoveAll(p => p.target.destroyed);
-            Application.loadedLevelName = level;
             Build(() => { if (Engine.BuildScene != null) Engine.BuildScene(level); });
             Engine.OnSceneLoaded(level);
         }
