@@ -38,9 +38,6 @@ namespace UnityEngine
             Errors.Clear();
         }
 
-        // Makes objects as part of the scene: their scripts' Awake runs once all of them exist.
-        public static void Build(Action build) { World.Build(build); }
-
         public static void LoadLevel(string name) { World.LoadLevelNow(name); }
 
         public static void Step() { World.Step(); }
