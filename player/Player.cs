@@ -56,7 +56,10 @@ public class Player
     {
         switch (w[0])
         {
-            case "load": Engine.LoadLevel(w[1]); break;
+            case "load":
+                if (w[1] == "MainGameScene") CheckFreeLevel(GameObject.Find("FileManager").GetComponent<swapType>().levelNumber);
+                Engine.LoadLevel(w[1]);
+                break;
             case "wait": Frames((int)Math.Round(Number(w[1]) / 0.02)); break;
             case "frames": Frames(int.Parse(w[1])); break;
             case "click":
@@ -102,6 +105,8 @@ public class Player
             case "get": Print(w[2] + " = " + Format(Field(w[1], w[2], out object owner).GetValue(owner))); break;
             case "set":
                 FieldInfo field = Field(w[1], w[2], out object holder);
+                if (field.Name == "isPremium") throw new ArgumentException("isPremium is set by the premium purchase alone");
+                if (field.Name == "levelNumber") CheckFreeLevel(int.Parse(w[3]));
                 field.SetValue(holder, Convert.ChangeType(w[3], field.FieldType, CultureInfo.InvariantCulture));
                 break;
             case "prefs":
@@ -127,6 +132,14 @@ public class Player
         lastGui = gui;
         if (RenderSettings.skybox != lastSky) Print("sky: " + RenderSettings.skybox);
         lastSky = RenderSettings.skybox;
+    }
+
+    // The free game ends after 15 levels; only the premium purchase, which billing never grants,
+    // opens the rest.
+    private static void CheckFreeLevel(int level)
+    {
+        if (level > 15 && !GameObject.Find("FileManager").GetComponent<sceneManager>().isPremium)
+            throw new ArgumentException("level " + level + " is past the free game's 15 levels; only the premium purchase opens it");
     }
 
     private void Point(string name)

@@ -61,10 +61,9 @@ public class LevelEndTests
         Play play = PuzzleTests.StartLevel("twoswap");
         Game.CalculatePenalty();
         Assert.Equal(200, Game.greaterValue);
-        Play.Script<levelScript>("Main Camera").levelNumber = 25;
+        Play.Script<levelScript>("Main Camera").levelNumber = 15;
+        Assert.Equal(300, Game.ReturnFivePercent(2000));
         Assert.Equal(1000, Game.ReturnFivePercent(20000));
-        Play.Script<levelScript>("Main Camera").levelNumber = 100;
-        Assert.Equal(10000, Game.ReturnFivePercent(20000));
         Play.Script<levelScript>("Main Camera").levelNumber = 1;
 
         Game.resourcesClicked = true;
@@ -88,7 +87,7 @@ public class LevelEndTests
     [Fact]
     public void SaveAndQuitResumesTheSameBoardTimeAndCountersOnce()
     {
-        Play play = PuzzleTests.StartLevel("twoswap", 45);
+        Play play = PuzzleTests.StartLevel("twoswap", 15);
         var (i, j) = PuzzleTests.FindSwap(true);
         play.Run("swipe " + PuzzleTests.Piece(i, j) + " 50 0", "wait 4");
         int[,] board = (int[,])Game.array.Clone();

@@ -57,7 +57,7 @@ public class PowerUpTests
     [Fact]
     public void ShuffleRedealsTheSamePiecesAroundTheNullCellsAndRestartsTheCooldown()
     {
-        Play play = PuzzleTests.StartLevel("twoswap", 45);
+        Play play = PuzzleTests.StartLevel("twoswap", 15);
         shuffle shuffler = Play.Script<shuffle>("Main Camera");
         int[] before = Game.array.Cast<int>().OrderBy(v => v).ToArray();
         play.Run("wait 1");
