@@ -4,7 +4,7 @@ using Xunit;
 public class AchievementTests
 {
     [Fact]
-    public void ReachingTenThousandOfAResourceInPlayShowsItsBannerAndSavesIt()
+    public void AnAchievementInPlayAndThePauseAreaStopTheClockUntilTapped()
     {
         Play first = new Play(3);
         fileReadWrite file = Play.Script<fileReadWrite>("FileManager");
@@ -18,8 +18,22 @@ public class AchievementTests
 
         string banner = play.Run("show AchGameHead");
         Assert.Matches("text \"(Supply Management|Be Coining|À la carte|Strapped For Cash)\"", banner);
-        Assert.True(Play.Script<levelBuilder>("Main Camera").gamePause);
+        levelBuilder builder = Play.Script<levelBuilder>("Main Camera");
+        Assert.True(builder.gamePause);
         Assert.Matches(@"achs:(1,|\d,1,|\d,\d,1,|\d,\d,\d,1,)", play.SaveFile);
+
+        Assert.Contains("playing achHide", play.Run("click AchGame", "show AchGame"));
+        float time = builder.timeRemaining;
+        play.Run("wait 1");
+        Assert.InRange(time - builder.timeRemaining, 0.9f, 1.1f);
+
+        Assert.Contains("playing backToMainMenuDown", play.Run("click pausearea1", "show @@pausearea1"));
+        time = builder.timeRemaining;
+        play.Run("wait 2");
+        Assert.Equal(time, builder.timeRemaining);
+        play.Run("click pausearea1", "wait 1");
+        Assert.False(builder.gamePause);
+        Assert.True(builder.timeRemaining < time);
         Assert.Empty(Engine.Errors);
     }
 }

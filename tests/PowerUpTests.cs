@@ -55,21 +55,25 @@ public class PowerUpTests
     }
 
     [Fact]
-    public void ShuffleRedealsTheSamePiecesAroundTheNullCellsAndRestartsTheCooldown()
+    public void TheShuffleButtonRedealsTheSamePiecesAroundTheNullCellsOnceItsCooldownIsOver()
     {
         Play play = PuzzleTests.StartLevel("twoswap", 15);
         shuffle shuffler = Play.Script<shuffle>("Main Camera");
-        int[] before = Game.array.Cast<int>().OrderBy(v => v).ToArray();
-        play.Run("wait 1");
-        float cooldown = shuffler.shuffletime;
-        play.Run("send \"Main Camera\" ShuffleArray", "wait 4");
-        Assert.Equal(before, Game.array.Cast<int>().OrderBy(v => v).ToArray());
+        int[,] board = (int[,])Game.array.Clone();
+        play.Run("click shuffle", "wait 4");
+        Assert.Equal(board, Game.array);
+
+        play.Run("wait 26");
+        Assert.True(shuffler.shuffleReady);
+        play.Run("click shuffle", "wait 4");
+        Assert.NotEqual(board, Game.array);
+        Assert.Equal(board.Cast<int>().OrderBy(v => v), Game.array.Cast<int>().OrderBy(v => v));
         levelBuilder builder = Play.Script<levelBuilder>("Main Camera");
         for (int i = 0; i < 8; i++)
             for (int j = 0; j < 8; j++)
                 Assert.Equal(builder.levelArray2[i, j] == 1, Game.array[i, j] == 0);
         Assert.False(shuffler.shuffleClicked);
-        Assert.True(shuffler.shuffletime > cooldown);
+        Assert.InRange(shuffler.shuffletime, 25f, 30f);
         Assert.Equal(1, shuffler.shuffleCount);
         Assert.Empty(Engine.Errors);
     }

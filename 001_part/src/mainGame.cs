@@ -1294,6 +1294,13 @@ public class mainGame : MonoBehaviour
 				LoadingScreenManager.LoadScene("SubLevelMenuScene");
 			}
 			
+			// Pauses: the clock stops and the pause menu comes down; the next tap resumes below.
+			else if (objName=="pausearea1" && !levelBuilderInstance.gamePause)
+			{
+				levelBuilderInstance.gamePause = true;
+				backToMainMenuAnim["backToMainMenuDown"].speed = 1f;
+				backToMainMenuAnim.Play("backToMainMenuDown");
+			}
 			else if (objName=="pausearea1")
 			{
 				damnAnimsPlaying = false;
@@ -1308,23 +1315,28 @@ public class mainGame : MonoBehaviour
 				backToMainMenuAnim["backToMainMenuDown"].speed = -1f;
 				toBeHidden.animation.Stop("pauseTapAnim");
 				backToMainMenuAnim.Play("backToMainMenuDown");
-				// soundon is taken from the music setting and musicon from the sound setting. The
-				// MusicOnOff calls below use them in that crossed order.
-				soundon = stateMaintainScripMusicInstance.backgroundMusic == 1;
-				musicon = stateMaintainScripMusicInstance.sound == 1;
+				// Resuming keeps the saved settings (1 means off).
+				soundon = stateMaintainScripMusicInstance.sound != 1;
+				musicon = stateMaintainScripMusicInstance.backgroundMusic != 1;
 				
 				yield return new WaitForSeconds(backToMainMenuAnim["backToMainMenuDown"].clip.length *0.6f);
 				toBeHidden.SetActive(false);
 				
 				levelBuilderInstance.gamePause = false;
-				if (soundon)
-					stateMaintainScripMusicInstance.MusicOnOff(true,false);
-				if (musicon)
-					stateMaintainScripMusicInstance.MusicOnOff(false,true);
+				stateMaintainScripMusicInstance.MusicOnOff(soundon,musicon);
 			}
 		
 		
 		}
+		// A tap on the achievement banner hides it and the clock runs again.
+		if (objName == "AchGame")
+		{
+			achChkInstance.achGameInstance.HideAnAchievement();
+			levelBuilderInstance.gamePause = false;
+		}
+		// The shuffle button re-deals the board once its cooldown has run out.
+		if (objName == "shuffle" && shuffleInstance.shuffleReady)
+			StartCoroutine(shuffleInstance.ShuffleArray());
 		// The power-up button: with a full meter it readies the chosen power-up for the next tap.
 		if (objName.Contains("PowerUpButton"))
 		{
@@ -1354,6 +1366,7 @@ public class mainGame : MonoBehaviour
 			}
 			else
 			{
+				musicon = false;
 				ms.color = Color.red;
 				ms.text = "Off";
 			}
@@ -1364,6 +1377,7 @@ public class mainGame : MonoBehaviour
 			}
 			else
 			{
+				soundon = false;
 				ss.color = Color.red;
 				ss.text = "Off";
 			}
@@ -1387,14 +1401,14 @@ public class mainGame : MonoBehaviour
 			if (soundon)
 			{
 				soundon = false;
-				stateMaintainScripMusicInstance.MusicOnOff(true,false);
+				stateMaintainScripMusicInstance.MusicOnOff(soundon,musicon);
 				ss.color = Color.red;
 				ss.text = "Off";
 			}
 			else
 			{
 				soundon = true;
-				stateMaintainScripMusicInstance.MusicOnOff(false,true);
+				stateMaintainScripMusicInstance.MusicOnOff(soundon,musicon);
 				ss.color = Color.white;
 				ss.text = "On";
 			}
@@ -1419,14 +1433,14 @@ public class mainGame : MonoBehaviour
 			if (musicon)
 			{
 				musicon = false;
-				stateMaintainScripMusicInstance.MusicOnOff(true,false);
+				stateMaintainScripMusicInstance.MusicOnOff(soundon,musicon);
 				ms.color = Color.red;
 				ms.text = "Off";
 			}
 			else
 			{
 				musicon = true;
-				stateMaintainScripMusicInstance.MusicOnOff(false,true);
+				stateMaintainScripMusicInstance.MusicOnOff(soundon,musicon);
 				ms.color = Color.white;
 				ms.text = "On";
 			}
