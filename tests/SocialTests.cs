@@ -37,6 +37,9 @@ public class SocialTests
         Assert.Equal(1, Ach(play, 72));
         Assert.Equal(1, Ach(play, 74));
         Assert.False(banner.activeSelf);
+        play.Run("load MainMenuScene", "load cityScene", "frames 3");
+        Assert.Equal(new[] { "8" }, wrapper.Ids);
+        Assert.Equal(new[] { "Cy" }, wrapper.NameNotInstalled);
 
         new Play(dataPath: play.DataPath).Run("frames 1");
         Assert.True(Play.Script<fbWrapper>("FileManager").gotUserInfo);

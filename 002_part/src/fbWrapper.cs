@@ -147,6 +147,11 @@ public class fbWrapper : MonoBehaviour {
 		{	
 				if (fbWrapperObj != null && fbWrapperObj.Call<bool>("isNetworkAvailable"))
 				{	
+						// The wrapper is kept across scenes and the city asks on every visit, so each
+						// request starts its lists afresh.
+						clearIdsInstalled();
+						clearNameInstalled();
+						clearPicsInstalled();
 						fbWrapperObj.Call("getFriendsInfoInstalled");		
 				}
 		}
@@ -182,6 +187,9 @@ public class fbWrapper : MonoBehaviour {
 		{
 				if (fbWrapperObj != null && fbWrapperObj.Call<bool>("isNetworkAvailable"))
 				{	
+						IdsNotInstalled.Clear();
+						NameNotInstalled.Clear();
+						PicsNotInstalled.Clear();
 						fbWrapperObj.Call("getFriendsInfoNotInstalled");
 				}
 		}
