@@ -170,7 +170,6 @@ public class Player
         if (full && animation != null)
             foreach (AnimationState state in animation)
                 if (state.enabled) text += " playing " + state.name;
-        if (full && go.transform.eulerAngles.magnitude > 0.05f) text += " rotation " + go.transform.eulerAngles;
         return text;
     }
 

@@ -8,7 +8,7 @@ using UnityEngine;
 public class sceneManager : MonoBehaviour
 {
 	public string prevScene;
-	// Set by the premium purchase; nothing unlocks it without one.
+	// The premium unlock: nothing in the code sets it (no purchase grants it), so it stays false.
 	public bool isPremium;
 	public bool gameContinue;
 	public stateMaintainMusicScript stateMaintainScripMusicInstance;

@@ -93,7 +93,7 @@ namespace UnityEngine
 
         public Ray ScreenPointToRay(Vector3 position)
         {
-            return new Ray(transform.position, transform.rotation * new Vector3(0, 0, 1));
+            return new Ray();
         }
     }
 

@@ -21,7 +21,8 @@ namespace UnityEngine
         public static string DataPath = ".";
         public static GameObject Pointer;
 
-        // A fresh engine: nothing in the world, time at zero, preferences read again from dataPath.
+        // A fresh engine: nothing in the world, time at zero, preferences read again from dataPath,
+        // no purchase marked paid.
         public static void Reset(string dataPath, int? seed)
         {
             World.Reset();
@@ -35,6 +36,7 @@ namespace UnityEngine
             Input.EndFrame();
             Input.touches.Clear();
             javaMessages.Clear();
+            JavaBilling.paid.Clear();
             Errors.Clear();
         }
 

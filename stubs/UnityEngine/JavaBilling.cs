@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public sealed class JavaBilling : JavaClass
     {
-        private static readonly HashSet<string> paid = new HashSet<string>();
+        internal static readonly HashSet<string> paid = new HashSet<string>();
         // The object that holds storeDisplay in the store scene.
         public const string StoreObject = "Main Camera";
 

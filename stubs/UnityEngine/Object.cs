@@ -78,7 +78,6 @@ namespace UnityEngine
         public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }
         public Renderer renderer { get { return (Renderer)GetComponent(typeof(Renderer)); } }
         public Camera camera { get { return (Camera)GetComponent(typeof(Camera)); } }
-        public bool active { get { return activeSelf; } set { SetActive(value); } }
 
         public bool activeInHierarchy
         {
@@ -108,15 +107,12 @@ namespace UnityEngine
             return component;
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
         public Component GetComponent(Type type)
         {
             foreach (Component component in components)
                 if (type.IsInstanceOfType(component)) return component;
             if (type.Assembly != typeof(GameObject).Assembly || typeof(MonoBehaviour).IsAssignableFrom(type)) return null;
             if (type == typeof(Collider)) type = typeof(BoxCollider);
-            if (type == typeof(GUIElement)) type = typeof(GUITexture);
             return AddComponent(type);
         }
 
