@@ -58,7 +58,7 @@ public static class Scenes
         },
         ["CreditsScene"] = new[] { "Main Camera: credits buttonEffect", "GameObject", "backCredits" },
         ["SubLevelMenuScene"] = new[] { "Main Camera" },
-        ["AchAfterGame"] = new[] { "Main Camera" },
+        ["AchAfterGame"] = new[] { "Main Camera: achGame achAfterGame", "AchGame" },
         ["MainGameScene"] = new[]
         {
             "Main Camera: mainGame levelScript levelBuilder moveGems destroyGems swap scoreText saveGame shuffle powerUps MathModule achGame endGame",

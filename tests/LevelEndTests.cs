@@ -18,7 +18,7 @@ public class LevelEndTests
         play.Run("set FileManager swapType.levelNumber 1", "load MainGameScene", "click twoswap", "click swapok",
             "click bombPowerUpButton", "click swapok", "wait 2");
         Play.Script<powerUps>("Main Camera").powerUpMeter = 15;
-        return play.Run("frames 1", "click PowerUpButton", "click " + PuzzleTests.Piece(3, 3), "wait 12");
+        return play.Run("frames 1", "click PowerUpButton", "click " + PuzzleTests.Piece(3, 3), "wait 7");
     }
 
     [Fact]
@@ -39,8 +39,13 @@ public class LevelEndTests
         Assert.Equal("mainGameScene", Play.Script<sceneManager>("FileManager").prevScene);
         Assert.Equal(45, Play.Script<achChk>("FileManager").showAfterGame[0]);
         Assert.Equal(1, Saved("achs", 45));
+        Assert.Contains("text \"Shake a Leg\"", play.Run("show AchGameHead"));
+        Assert.Contains("scene cityScene loaded", play.Run("wait 3"));
+        Assert.Equal(0, Play.Script<achChk>("FileManager").showAfterGame.length);
 
-        BombLevelOne(play);
+        printed = BombLevelOne(play);
+        Assert.Contains("scene cityScene loaded", printed);
+        Assert.DoesNotContain("AchAfterGame", printed);
         Assert.Equal(2, Saved("puUse", 1));
         Assert.Equal(2, Saved("lvlComp", 0));
         Assert.Empty(Engine.Errors);
