@@ -51,42 +51,43 @@ public class LevelEndTests
         Assert.Empty(Engine.Errors);
     }
 
+    // Level 1's price is its band's 200: the largest resource, 200, is under 4000, whose 5% is 200.
     [Fact]
-    public void RunningOutOfTimeRestartsTheLevel()
+    public void RunningOutOfTimeShowsTheRestartBoardPaidInTheLargestResourceOrAGemOrFree()
     {
         Play play = PuzzleTests.StartLevel("twoswap");
-        Assert.Contains("scene MainGameScene loaded", play.Run("wait 120"));
-        Assert.Equal(0, Saved("lvlComp", 0));
-        Assert.Equal(1, Play.Script<swapType>("FileManager").levelNumber);
-    }
-
-    [Fact]
-    public void ARestartIsPaidInTheLargestResourceOrAGemAndRefusedWhenShort()
-    {
-        Play play = PuzzleTests.StartLevel("twoswap");
-        Game.CalculatePenalty();
-        Assert.Equal(200, Game.greaterValue);
-        Play.Script<levelScript>("Main Camera").levelNumber = 15;
-        Assert.Equal(300, Game.ReturnFivePercent(2000));
-        Assert.Equal(1000, Game.ReturnFivePercent(20000));
-        Play.Script<levelScript>("Main Camera").levelNumber = 1;
-
-        Game.resourcesClicked = true;
-        Assert.Contains("scene MainGameScene loaded", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
+        levelBuilder builder = Play.Script<levelBuilder>("Main Camera");
+        Assert.DoesNotContain("scene", play.Run("wait 120"));
+        Assert.Contains("text \"200\"", play.Run("show moneyRun"));
+        float time = builder.timeRemaining;
+        play.Run("wait 1");
+        Assert.Equal(time, builder.timeRemaining);
+        // The board shows once: the failed sound is not started again on every frame.
+        Assert.False(Play.Script<sceneManager>("FileManager").SoundLevelFailed.isPlaying);
+        Assert.Contains("scene MainGameScene loaded", play.Run("click moneyRun", "frames 1"));
         Assert.Equal(0, Saved("currCurr", 0));
         Assert.Equal(1, Saved("lvlRest1", 0));
 
-        play.Run("click twoswap", "click swapok", "wait 1", "set \"Main Camera\" mainGame.gemsClicked true");
-        Assert.Contains("scene MainGameScene loaded", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
+        File.WriteSpecific("currCurr", 1, -200);
+        File.WriteAll();
+        play.Run("click twoswap", "click swapok", "wait 121");
+        Assert.DoesNotContain("scene", play.Run("click moneyRun", "frames 1"));
+        Assert.Contains("scene MainGameScene loaded", play.Run("click penaltyGems", "frames 1"));
         Assert.Equal(0, Saved("currCurr", 4));
         Assert.Equal(1, Saved("lvlRest2", 0));
 
-        play.Run("click twoswap", "click swapok", "wait 1", "set \"Main Camera\" mainGame.gemsClicked true");
-        Assert.DoesNotContain("scene", play.Run("send \"Main Camera\" CheckResourceorGems", "frames 1"));
-        Game.CalculatePenalty();
-        Game.RestartCheck();
+        play.Run("click twoswap", "click swapok", "wait 121");
         Assert.Equal(Color.red, GameObject.Find("penaltyGems").renderer.material.color);
+        Assert.DoesNotContain("scene", play.Run("click penaltyGems", "frames 1"));
+        Assert.Contains("scene MainGameScene loaded", play.Run("click NothingGO", "frames 1"));
+        Assert.Equal(1, Saved("lvlRest1", 0));
         Assert.Equal(1, Saved("lvlRest2", 0));
+        Assert.Equal(0, Saved("lvlComp", 0));
+
+        Play.Script<levelScript>("Main Camera").levelNumber = 15;
+        Assert.Equal(300, Game.ReturnFivePercent(2000));
+        Assert.Equal(1000, Game.ReturnFivePercent(20000));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]

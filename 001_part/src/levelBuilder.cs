@@ -229,9 +229,10 @@ public class levelBuilder : MonoBehaviour {
                 if (!levelComplete) break;
             }
 
-            // Runs on every frame in which time is up and doRestart is still true.
+            // Runs once when time is up: the restart board then waits for a tap.
             if (timeRemaining <= 0 && doRestart) 
             {
+                doRestart = false;
                 if (stateMaintainScripMusicInstance.sound == 1) sceneManagerInstance.SoundLevelFailed.Stop();
                 else sceneManagerInstance.SoundLevelFailed.Play();
                 StartCoroutine(mainGameInstance.RestartOnClick());

@@ -1783,13 +1783,25 @@ public class mainGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Clears mode flags before reloading the scene, so the new scene starts on the swap selection
-	/// menu.
+	/// Runs once the time is up: the level stops and the restart board shows the price on moneyRun.
+	/// Until a tap on NothingGO, which restarts for nothing, a tap on a price pays for the restart
+	/// (GemsResourcesClickCheck). Clears mode flags before reloading the scene, so the new scene
+	/// starts on the swap selection menu.
 	/// </summary>
 	public virtual System.Collections.IEnumerator RestartOnClick()
 	{
 		TextMesh tm 			= (TextMesh)GameObject.Find("moneyRun").GetComponent(typeof(TextMesh));	
 	    GameObject animGO 		= GameObject.Find("NothingGO");
+		levelBuilderInstance.gamePause = true;
+		CalculatePenalty();
+		tm.text = greaterValue.ToString();
+		RestartCheck();
+		while (!Input.GetMouseButtonUp(0) || objectName1 != animGO.name)
+		{
+			yield return null;
+			if (Input.GetMouseButtonUp(0))
+				GemsResourcesClickCheck();
+		}
 		twoSwap 	= false;
 		fourSwap	= false;
 		chainMode 	= false;
@@ -1815,8 +1827,14 @@ public class mainGame : MonoBehaviour
 		Application.LoadLevel("MainGameScene");
 	}
 	
+	/// <summary>
+	/// A tap on moneyRun pays with the resource, one on penaltyGems with a gem.
+	/// </summary>
 	public virtual void  GemsResourcesClickCheck()
 	{
+		resourcesClicked = objectName1 == "moneyRun";
+		gemsClicked = objectName1 == "penaltyGems";
+		CheckResourceorGems();
 	}
 	
 	/// <summary>
