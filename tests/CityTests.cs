@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -13,20 +14,34 @@ public class CityTests
         return save;
     }
 
+    // The real clock in whole seconds, counted from the city's base (newBuybuild.timeSinceZero).
+    private static int Now() => (int)((DateTime.Now.Ticks - (long)6.349389e+17f) / 10000000);
+
+    // The seconds a timer text shows ("hh:mm:ss").
+    private static int Shown(string printed, string timeText)
+    {
+        Match time = Regex.Match(printed, timeText + " .* active text \"(\\d+):(\\d+):(\\d+)\"");
+        Assert.True(time.Success, printed);
+        return int.Parse(time.Groups[1].Value) * 3600 + int.Parse(time.Groups[2].Value) * 60 + int.Parse(time.Groups[3].Value);
+    }
+
     [Fact]
     public void BuildingsBoughtBuiltAndFinishedWithGemsGiveRewardsAndAdvanceTheEpoch()
     {
         Play play = new Play();
         // Era 1's five buildings and two upgrades were started a day ago, so their timers ran out.
-        int dayAgo = (int)((DateTime.Now.Ticks - (long)6.349389e+17f) / 10000000) - 86400;
+        int dayAgo = Now() - 86400;
         var changes = new System.Collections.Generic.List<(string, int, int)>();
         for (int slot = 0; slot < 5; slot++) changes.Add(("currCurr", slot, 20000));
         for (int b = 0; b < 5; b++) changes.AddRange(new[] { ("bldArr", b, 1), ("schemaArr", b, 1), ("bConst", b, dayAgo) });
         for (int u = 0; u < 2; u++) changes.AddRange(new[] { ("upgArr", u, 1), ("uConst", u, dayAgo) });
         fileReadWrite save = Save(play, changes.ToArray());
 
-        string printed = play.Run("load cityScene", "wait 4", "gui 100 40", "click BuyButtonText5", "click BuildButtonText5", "show timeText5");
-        Assert.Contains("timeText5 (0.0, 0.0, 0.0) active text \"00:06:00\"", printed);
+        play.Run("load cityScene", "wait 4", "gui 100 40", "click BuyButtonText5");
+        // The six minutes run on the real clock from the tap; the seconds that pass before show are off them.
+        int tapped = Now();
+        string printed = play.Run("click BuildButtonText5", "show timeText5");
+        Assert.InRange(Shown(printed, "timeText5"), 360 - (Now() - tapped), 360);
         play.Run("click InstantButtonText5", "wait 7");
 
         // Rewards of buildings 0-4 and 5 and of upgrades 0-1; plans 1500 AxM, building 5000/4500/4000, 2 gems.
@@ -42,11 +57,13 @@ public class CityTests
     public void ABuildingStartedBeforeTheCityOpensShowsTheTimeItHasLeft()
     {
         Play play = new Play();
-        int tenSecondsAgo = (int)((DateTime.Now.Ticks - (long)6.349389e+17f) / 10000000) - 10;
-        Save(play, ("bldArr", 0, 1), ("schemaArr", 0, 1), ("bConst", 0, tenSecondsAgo));
+        int started = Now() - 10;
+        Save(play, ("bldArr", 0, 1), ("schemaArr", 0, 1), ("bConst", 0, started));
 
+        // 30 s from the start: 20 s are left, less the real seconds the city takes to open, less the
+        // tenth of a second waited.
         string printed = play.Run("load cityScene", "wait 0.1", "show timeText0");
-        Assert.Matches("timeText0 .* active text \"00:00:(19|20)\"", printed);
+        Assert.InRange(Shown(printed, "timeText0"), started + 30 - Now() - 1, 19);
     }
 
     [Fact]
