@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -35,10 +36,12 @@ public class StoreTests
     [Fact]
     public void GiftBoxCountsThePrizeUpSavesItAndGoesBackToTheStore()
     {
-        Play play = new Play(seed: 4);
+        Play play = new Play(seed: 15);
         play.Run("load StoreMenuScene", "frames 2", "click TradeGiftBox", "frames 2");
         randomBox box = Play.Script<randomBox>("Main Camera");
         Assert.Equal("Axiomoney", box.spawnItem);
+        // The roll's bag is a uniform shuffle: a value may stay where it was.
+        Assert.Contains(Enumerable.Range(0, 100), k => (int)box.randArray[k] == k + 1);
         Assert.Contains("lifeCurr:200,200,0,550,1\ncurrCurr:200,200,0,550,0", play.SaveFile);
 
         Assert.DoesNotContain("StoreMenuScene", play.Run("click switchScene", "wait 2.1"));
@@ -49,10 +52,21 @@ public class StoreTests
         Assert.Empty(Engine.Errors);
     }
 
+    // After a level with an achievement queued: the second tap leaves, and speeds nothing up.
+    [Fact]
+    public void GiftBoxLeavesForTheQueuedAchievementsAtNormalSpeed()
+    {
+        Play play = new Play(seed: 15);
+        Play.Script<achChk>("FileManager").showAfterGame.Push(45);
+        play.Run("send FileManager PrevScene mainGameScene", "load giftBoxScene", "click switchScene", "wait 3.5");
+        Assert.Contains("scene AchAfterGame loaded", play.Run("click switchScene"));
+        Assert.Equal(1f, Time.timeScale);
+    }
+
     [Fact]
     public void GiftBoxTrophyIsOneThePlayerDoesNotOwn()
     {
-        Play play = new Play(seed: 25);
+        Play play = new Play(seed: 11);
         for (int t = 0; t < 7; t++) Add("trophy", t, 1);
         play.Run("load StoreMenuScene", "frames 2", "click TradeGiftBox", "frames 2");
         Assert.Equal("Spice Bag", Play.Script<randomBox>("Main Camera").spawnItem);
@@ -62,7 +76,7 @@ public class StoreTests
     [Fact]
     public void GiftBoxGemsReachingTenEarnTheGemAchievement()
     {
-        Play play = new Play(seed: 11);
+        Play play = new Play(seed: 86);
         Add("currCurr", 4, 9);
         play.Run("load StoreMenuScene", "frames 2", "click TradeGiftBox", "frames 2");
         Assert.Equal("Gem", Play.Script<randomBox>("Main Camera").spawnItem);

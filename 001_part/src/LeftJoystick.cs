@@ -655,9 +655,8 @@ public class MathModule : MonoBehaviour
         for (; this.i >= 0; this.i--)
         {
             this.temp = RuntimeServices.UnboxInt32(this.unshuffledArr[this.i]);
-            // Random.Range with int bounds excludes the upper one, so j is always below i, except
-            // at i = 0 where it is 0.
-            this.j = System.Math.Abs(UnityEngine.Random.Range(0, this.i));
+            // Random.Range with int bounds excludes the upper one, so i + 1 lets j be any of 0 to i.
+            this.j = System.Math.Abs(UnityEngine.Random.Range(0, this.i + 1));
             this.unshuffledArr[this.i] = this.unshuffledArr[this.j];
             this.unshuffledArr[this.j] = this.temp;
         }
@@ -697,7 +696,7 @@ public class MathModule : MonoBehaviour
         for (; this.i >= 0; this.i--)
         {
             this.temp = RuntimeServices.UnboxInt32(this.unshuffledArr[this.i]);
-            this.j = System.Math.Abs(UnityEngine.Random.Range(0, this.i));
+            this.j = System.Math.Abs(UnityEngine.Random.Range(0, this.i + 1));
             this.unshuffledArr[this.i] = this.unshuffledArr[this.j];
             this.unshuffledArr[this.j] = this.temp;
         }

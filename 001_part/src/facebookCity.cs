@@ -146,6 +146,9 @@ public partial class facebookCity : MonoBehaviour
 						headText.text = "A Pig In A Poke";
 						TextMesh tailText = (TextMesh) achBorder.transform.Find("Tail").gameObject.GetComponent(typeof(TextMesh));
 						tailText.text = "Poke a Friend";
+						// The last banner left the clip reversed and the animation disabled.
+						achBorder.animation.enabled = true;
+						achBorder.animation["ShowFBCityAch"].speed = 1;
 						achBorder.animation.Play("ShowFBCityAch");
 						yield return new WaitForSeconds(achBorder.animation["ShowFBCityAch"].clip.length);
 						yield return new WaitForSeconds(1);
@@ -188,6 +191,8 @@ public partial class facebookCity : MonoBehaviour
 						headText.text = "What's Not to Like?";
 						TextMesh tailText = (TextMesh) achBorder.transform.Find("Tail").gameObject.GetComponent(typeof(TextMesh));
 						tailText.text = "Recommend Jewels Of The East to a friend";
+						achBorder.animation.enabled = true;
+						achBorder.animation["ShowFBCityAch"].speed = 1;
 						achBorder.animation.Play("ShowFBCityAch");
 						yield return new WaitForSeconds(achBorder.animation["ShowFBCityAch"].clip.length);
 						yield return new WaitForSeconds(1);

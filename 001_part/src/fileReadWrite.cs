@@ -122,7 +122,7 @@ public void Start () {
         path2 = path2 + "/JOTEData2.txt";
 	}
 
-	else if (Application.platform == RuntimePlatform.Android) 
+	else 
 	{
 		path = (Application.persistentDataPath);
    		path = path + "/JOTEData.txt";
@@ -216,6 +216,7 @@ public IEnumerator ReadFile() {
 
 	sr = new System.IO.StreamReader(path);
 	contents = sr.ReadToEnd();
+	sr.Close();
 
 	var lineSeparator = "\n"[0];
 	// Every line ends with "\n", so the last split element is the empty remainder after it; each
@@ -247,8 +248,6 @@ public IEnumerator ReadFile() {
 		}
 		CheckEdited();
 	}
-
-	sr.Close();
 
 	if (edited && !firstWrite) {
 

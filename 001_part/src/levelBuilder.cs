@@ -282,9 +282,9 @@ public class levelBuilder : MonoBehaviour {
         location = new Vector3 (2*i+1, 1.2f, 2*j+1);
         locationChain = new Vector3 (2*i+1, 5, 2*j+1);
         locationFrozen = new Vector3 (2*i+1, 3.5f, 2*j+1);
-        rotation = new Quaternion (0, 0, 0, 0);
+        rotation = Quaternion.identity;
         rotationChain = Quaternion.identity;
-        rotationFrozen = new Quaternion (0, 0, 0, 0);
+        rotationFrozen = Quaternion.identity;
     }
 
     public void MakeBorder ()

@@ -474,9 +474,6 @@ public class mainGame : MonoBehaviour
 			SpawnCount = randomNumber-1;
 			spawnArrayCount = spawnArrayCount+1;
 		}
-		// Has to run after randomNumber is final, because it records the gift's cell the first
-		// time a 6 is placed.
-		checkGiftBox();
 		
 		// The world position is 2*index+1 on each axis. For example, cell (3,5) goes to (7, 1.8,
 		// 11).
@@ -489,6 +486,9 @@ public class mainGame : MonoBehaviour
 		}
 		catch (System.Exception e){
 		}
+		// Has to run after the piece is on the board: it records the gift's cell the first time a 6
+		// is placed, and clears that cell when the gift already stands in its target column.
+		checkGiftBox();
 		
 		string chooseNameString = RuntimeServices.Coerce(gameObjNameArray[SpawnCount], typeof(string)) as string;
 		string tempName = null;
@@ -829,25 +829,25 @@ public class mainGame : MonoBehaviour
 		if (objectName1 == "twoswap")
 		{
 			PlaySound();
-			StartCoroutine(PlaySwapAnims(objectName1));
+			StartCoroutine("PlaySwapAnims", objectName1);
 			swapTypeArray = new bool[]{true,false,false,false};
 		}
 		else if (objectName1 == "fourswap")
 		{
 			PlaySound();
-			StartCoroutine(PlaySwapAnims(objectName1));
+			StartCoroutine("PlaySwapAnims", objectName1);
 			swapTypeArray = new bool[]{false,true,false,false};
 		}
 		else if (objectName1 == "chainswap")
 		{
 			PlaySound();
-			StartCoroutine(PlaySwapAnims(objectName1));
+			StartCoroutine("PlaySwapAnims", objectName1);
 			swapTypeArray = new bool[]{false,false,true,false};
 		}
 		else if (objectName1 == "popswap")
 		{
 			PlaySound();
-			StartCoroutine(PlaySwapAnims(objectName1));
+			StartCoroutine("PlaySwapAnims", objectName1);
 			swapTypeArray = new bool[]{false,false,false,true};
 		}
 	}
@@ -866,6 +866,8 @@ public class mainGame : MonoBehaviour
 		{
 			if (swapSelected)
 			{
+				// The demo still playing stops, so it shows nothing over the board.
+				StopCoroutine("PlaySwapAnims");
 				StartCoroutine(PlaySwapAnims(objectName1));
 				Array puPurchArr = fileReadWriteInstance.ReadSpecific("puPurch");
 				for ( int countTemp = 0; countTemp < puPurchArr.length; countTemp += 1 ){
@@ -1509,6 +1511,8 @@ public class mainGame : MonoBehaviour
 					}
 				}
 			}
+			else
+				cascadeResetCounter = 0;
 			
 			if (chainMode && isGO)
 			{
@@ -2339,7 +2343,7 @@ public class mainGame : MonoBehaviour
 					upCounter			= 0;
 					downCounter 		= 0;
 					leftCounter 		= 0;
-					downCounter 		= 0;
+					rightCounter 		= 0;
 					count_b6T++;
 					count_bCombo++;
 				}
@@ -2348,7 +2352,7 @@ public class mainGame : MonoBehaviour
 					upCounter			= 0;
 					downCounter 		= 0;
 					leftCounter 		= 0;
-					downCounter 		= 0;
+					rightCounter 		= 0;
 					count_b5T++;
 					count_bCombo++;
 				}

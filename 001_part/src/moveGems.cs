@@ -100,6 +100,7 @@ public class moveGems : MonoBehaviour {
 						// right for the nearest occupied, moveable cell to pull into this gap.
 						if(!isNextMoveable || mainGameInstance.cloneArray[i,j+1] == 0){
 							//find the proper merge cell
+							counter = 0;
 							while(true){
 								endj = endj+1;
 								IsNextMoveable(endj);

@@ -363,7 +363,9 @@ public class randomBox : MonoBehaviour
                 // Leaving is allowed only after both animation stages have run.
                 if ((bool)(RuntimeServices.EqualityOperator(hits, "switchScene") && RuntimeServices.EqualityOperator(animCount, 2)))
                 {
+                    // The tap that leaves is no speed-up tap: the next scene keeps normal speed.
                     LoadNextScene();
+                    return;
                 }
             }
             tapCount++;

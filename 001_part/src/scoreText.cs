@@ -199,7 +199,7 @@ public class scoreText : MonoBehaviour
 						((mainGameInstance.count_bCombo) * 
 						((mainGameInstance.count_b3) * score_b3*3 + (mainGameInstance.count_b4) * score_b4*4 + (mainGameInstance.count_b5) * score_b5*5 +
 						(mainGameInstance.count_b5L) * score_b5L*5 + (mainGameInstance.count_b5T) * score_b5T*5 + (mainGameInstance.count_b6T) * score_b6T*6 +
-						(mainGameInstance.count_b7T) * score_b7T)));
+						(mainGameInstance.count_b7T) * score_b7T*7)));
 
         if (mainGameInstance.popMode)
         {

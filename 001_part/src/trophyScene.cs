@@ -164,7 +164,7 @@ if (isSwiping)
 
 	// Only moves under 2% of screen width per frame rotate the view, so a large jump (such as the
 	// first frame, when prevX is 0) is ignored.
-	if (deltaX < 0.02f * Screen.width)
+	if (Mathf.Abs(deltaX) < 0.02f * Screen.width)
 		RotateCam(deltaX);
 }
 

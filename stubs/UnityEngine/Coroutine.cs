@@ -1,6 +1,7 @@
 // Stand-in for Unity's coroutines: the body runs at once up to its first yield; null or any other
 // object (a Type too) resumes next frame, WaitForSeconds after that much scaled time,
-// WaitForEndOfFrame at this frame's end, a Coroutine when it has finished.
+// WaitForEndOfFrame at this frame's end, a Coroutine when it has finished. One started by name
+// stops by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ namespace UnityEngine
         private readonly IEnumerator routine;
         private readonly List<Coroutine> waiters = new List<Coroutine>();
         internal bool alive = true, finished, waitsForEndOfFrame;
+        internal string name;
         private Coroutine waitingFor;
         private int yieldFrame;
         private double resumeTime = -1;

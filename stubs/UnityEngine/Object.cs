@@ -190,6 +190,19 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
+        // Started by its method's name, so that StopCoroutine(name) can stop it.
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            Coroutine coroutine = StartCoroutine((IEnumerator)World.Invoke(World.FindMethod(GetType(), methodName, 1), this, new[] { value }));
+            coroutine.name = methodName;
+            return coroutine;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine coroutine in World.coroutines.Where(c => c.owner == this && c.name == methodName).ToList()) coroutine.Stop();
+        }
+
         public void Invoke(string methodName, float time)
         {
             World.invokes.Add(new World.PendingInvoke { target = this, method = methodName, at = Time.time + time });
