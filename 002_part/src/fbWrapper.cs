@@ -119,8 +119,8 @@ public class fbWrapper : MonoBehaviour {
 			{	
 					byte[] pictureBytes = fbWrapperObj.Call<byte[]>("getProfilePicture",userId);
 					// The 10x10 size is only a starting size. LoadImage resizes the texture to the
-					// decoded image.
-					userProfilePicture = new Texture2D(10,10);
+					// decoded image; a later picture reuses the same texture.
+					if (userProfilePicture == null) userProfilePicture = new Texture2D(10,10);
 					userProfilePicture.LoadImage(pictureBytes);
 					// Set once a load has been attempted, whatever the bytes decoded to.
 					gotUserInfo = true;
