@@ -25,15 +25,15 @@ public class destroyGems : MonoBehaviour {
 	public string tempGOName;
 	
 	public virtual void Awake (){
-		GameObject gameObject = GameObject.Find("Main Camera");
+		GameObject mainCamera = GameObject.Find("Main Camera");
 		GameObject fileManager = GameObject.Find("FileManager");
-		mainGameInstance = ((mainGame)(gameObject.GetComponent(typeof(mainGame))));
-		levelBuilderInstance = ((levelBuilder)(gameObject.GetComponent(typeof(levelBuilder))));
-		scoreTextInstance = ((scoreText)(gameObject.GetComponent(typeof(scoreText))));
-		moveGemsInstance = ((moveGems)(gameObject.GetComponent(typeof(moveGems))));
-		swapInstance = ((swap)(gameObject.GetComponent(typeof(swap))));
-		shuffleInstance = ((shuffle)(gameObject.GetComponent(typeof(shuffle))));
-		powerUpsInstance = ((powerUps)(gameObject.GetComponent(typeof(powerUps))));
+		mainGameInstance = ((mainGame)(mainCamera.GetComponent(typeof(mainGame))));
+		levelBuilderInstance = ((levelBuilder)(mainCamera.GetComponent(typeof(levelBuilder))));
+		scoreTextInstance = ((scoreText)(mainCamera.GetComponent(typeof(scoreText))));
+		moveGemsInstance = ((moveGems)(mainCamera.GetComponent(typeof(moveGems))));
+		swapInstance = ((swap)(mainCamera.GetComponent(typeof(swap))));
+		shuffleInstance = ((shuffle)(mainCamera.GetComponent(typeof(shuffle))));
+		powerUpsInstance = ((powerUps)(mainCamera.GetComponent(typeof(powerUps))));
 		sceneManagerInstance = ((sceneManager)(fileManager.GetComponent(typeof(sceneManager))));
 		stateMaintainScripMusicInstance = ((stateMaintainMusicScript)(fileManager.GetComponent(typeof(stateMaintainMusicScript))));
 		achChkInstance = ((achChk)(fileManager.GetComponent(typeof(achChk))));
@@ -160,7 +160,7 @@ public class destroyGems : MonoBehaviour {
 				if (!sceneManagerInstance.soundBreakTile.isPlaying)
 					sceneManagerInstance.soundBreakTile.Play();
 			}			
-			int xz = 0;
+			int poolIndex = 0;
 			GameObject nowGem = null;
 			string shiftGOName = null;
 			// Reads array, not cloneArray, because callers have already set cloneArray to 0 for
@@ -168,9 +168,9 @@ public class destroyGems : MonoBehaviour {
 			currentCellValue = mainGameInstance.array[i,j];
 			shiftGOName = i.ToString() + mainGameInstance.gameObjNameArray[currentCellValue-1] + j.ToString();
 			if (currentCellValue == 1) {
-				xz = 0;
-				while (xz < mainGameInstance.blueSqArray.length) {
-					nowGem = ((GameObject)mainGameInstance.blueSqArray[xz]);
+				poolIndex = 0;
+				while (poolIndex < mainGameInstance.blueSqArray.length) {
+					nowGem = ((GameObject)mainGameInstance.blueSqArray[poolIndex]);
 					if (nowGem.name == shiftGOName) {
 						// The move clip is removed so it cannot move the piece back onto the board
 						// after it is parked.
@@ -189,13 +189,13 @@ public class destroyGems : MonoBehaviour {
 						// match.
 						break;
 					}
-					xz++;
+					poolIndex++;
 				}
 			}
 			else if (currentCellValue == 2) {
-				xz = 0;
-				while (xz < mainGameInstance.greenSpArray.length) {
-					nowGem = ((GameObject)mainGameInstance.greenSpArray[xz]);
+				poolIndex = 0;
+				while (poolIndex < mainGameInstance.greenSpArray.length) {
+					nowGem = ((GameObject)mainGameInstance.greenSpArray[poolIndex]);
 					if (nowGem.name == shiftGOName) {
 						if (nowGem.animation.IsPlaying("moveGem")) {
 								try {
@@ -208,13 +208,13 @@ public class destroyGems : MonoBehaviour {
 						nowGem.name = ((string)mainGameInstance.gameObjNameArray[currentCellValue - 1]);
 						break;
 					}
-					xz++;
+					poolIndex++;
 				}
 			}
 			else if (currentCellValue == 3) {
-				xz = 0;
-				while (xz < mainGameInstance.orangeCapArray.length) {
-					nowGem = ((GameObject)mainGameInstance.orangeCapArray[xz]);
+				poolIndex = 0;
+				while (poolIndex < mainGameInstance.orangeCapArray.length) {
+					nowGem = ((GameObject)mainGameInstance.orangeCapArray[poolIndex]);
 					if (nowGem.name == shiftGOName) {
 						if (nowGem.animation.IsPlaying("moveGem")) {
 								try {
@@ -227,13 +227,13 @@ public class destroyGems : MonoBehaviour {
 						nowGem.name = ((string)mainGameInstance.gameObjNameArray[currentCellValue - 1]);
 						break;
 					}
-					xz++;
+					poolIndex++;
 				}
 			}
 			else if (currentCellValue == 4) {
-				xz = 0;
-				while (xz < mainGameInstance.redSqArray.length) {
-					nowGem = ((GameObject)mainGameInstance.redSqArray[xz]);
+				poolIndex = 0;
+				while (poolIndex < mainGameInstance.redSqArray.length) {
+					nowGem = ((GameObject)mainGameInstance.redSqArray[poolIndex]);
 					if (nowGem.name == shiftGOName) {
 						if (nowGem.animation.IsPlaying("moveGem")) {
 								try {
@@ -246,13 +246,13 @@ public class destroyGems : MonoBehaviour {
 						nowGem.name = ((string)mainGameInstance.gameObjNameArray[currentCellValue - 1]);
 						break;
 					}
-					xz++;
+					poolIndex++;
 				}
 			}
 			else if (currentCellValue == 5) {
-				xz = 0;
-				while (xz < mainGameInstance.purpleSpArray.length) {
-					nowGem = ((GameObject)mainGameInstance.purpleSpArray[xz]);
+				poolIndex = 0;
+				while (poolIndex < mainGameInstance.purpleSpArray.length) {
+					nowGem = ((GameObject)mainGameInstance.purpleSpArray[poolIndex]);
 					if (nowGem.name == shiftGOName) {
 						if (nowGem.animation.IsPlaying("moveGem")) {
 								try {
@@ -265,7 +265,7 @@ public class destroyGems : MonoBehaviour {
 						nowGem.name = ((string)mainGameInstance.gameObjNameArray[currentCellValue - 1]);
 						break;
 					}
-					xz++;
+					poolIndex++;
 				}
 			}
 			else if (currentCellValue == 6) {

@@ -67,16 +67,16 @@ public class levelBuilder : MonoBehaviour {
 
     public void Awake ()
     {
-        var empty = GameObject.Find("FileManager");
+        var fileManager = GameObject.Find("FileManager");
 
         fireWorks = GameObject.Find("GameOverFireWorks");
-        sceneManagerInstance = (sceneManager)empty.GetComponent(typeof(sceneManager));
-        stateMaintainScripMusicInstance = (stateMaintainMusicScript)empty.GetComponent(typeof(stateMaintainMusicScript));
-        achChkInstance = (achChk)empty.GetComponent(typeof(achChk));
+        sceneManagerInstance = (sceneManager)fileManager.GetComponent(typeof(sceneManager));
+        stateMaintainScripMusicInstance = (stateMaintainMusicScript)fileManager.GetComponent(typeof(stateMaintainMusicScript));
+        achChkInstance = (achChk)fileManager.GetComponent(typeof(achChk));
         shuffleInstance = (shuffle)gameObject.GetComponent(typeof(shuffle));
         levelScriptInstance = (levelScript)gameObject.GetComponent(typeof(levelScript));
         mainGameInstance = (mainGame)gameObject.GetComponent(typeof(mainGame));
-        swapTypeInstance = (swapType)empty.GetComponent(typeof(swapType));
+        swapTypeInstance = (swapType)fileManager.GetComponent(typeof(swapType));
         levelText = (TextMesh)GameObject.Find("LevelText").GetComponent(typeof(TextMesh));
         levelText2 = (TextMesh)GameObject.Find("LevelText2").GetComponent(typeof(TextMesh));
 
@@ -176,7 +176,7 @@ public class levelBuilder : MonoBehaviour {
                 timeRemaining -= Time.deltaTime;
                 // The fraction of the level time left drives the water height. For example, 45 of
                 // 90 seconds gives a scale.y of 0.5.
-                float temp = ((float)timeRemaining/(float)levelScriptInstance.levelTime);
+                float temp = (timeRemaining/levelScriptInstance.levelTime);
                 var Scale = timeBarWater.transform.localScale;
                 Scale.y = temp;
                 timeBarWater.transform.localScale = Scale;

@@ -248,7 +248,7 @@ public class mainGame : MonoBehaviour
 		// example, epoch 3 loads "SkyBoxes/skyEpoch3".
 		Array temparray = fileReadWriteInstance.ReadSpecific("epoch");
 		epch = RuntimeServices.UnboxInt32(temparray[0]);
-		Material skybox = (Material)Resources.Load(("SkyBoxes/skyEpoch"+epch),typeof(Material)) as Material;
+		Material skybox = (Material)Resources.Load(("SkyBoxes/skyEpoch"+epch),typeof(Material));
 		RenderSettings.skybox = skybox;
 	}
 	
@@ -257,7 +257,7 @@ public class mainGame : MonoBehaviour
 	/// it is rebuilt here; otherwise later instantiations would keep using the old prefab.
 	/// </summary>
 	public virtual void  LoadPowerUp ( int active  ){
-		purpleSphere = (GameObject)Resources.Load(("PU"+active),typeof(GameObject)) as GameObject;
+		purpleSphere = (GameObject)Resources.Load(("PU"+active),typeof(GameObject));
 		gameObjArray = new Array(new GameObject[]{blueSquare,greenSphere,orangeCapsule,redSquare,purpleSphere,giftBox});
 	}
 	
@@ -265,7 +265,7 @@ public class mainGame : MonoBehaviour
 	/// Same as LoadPowerUp, but uses the "PUNone" prefab for slot 5.
 	/// </summary>
 	public virtual void  LoadNoPowerUp (){
-		purpleSphere = (GameObject)Resources.Load(("PUNone"),typeof(GameObject)) as GameObject;
+		purpleSphere = (GameObject)Resources.Load(("PUNone"),typeof(GameObject));
 		gameObjArray = new Array(new GameObject[]{blueSquare,greenSphere,orangeCapsule,redSquare,purpleSphere,giftBox});
 	}
 	
@@ -276,10 +276,10 @@ public class mainGame : MonoBehaviour
 	public virtual System.Collections.IEnumerator  LoadPrefabs (){
 		gameObjPowerArray =  (int[])fileReadWriteInstance.ReadSpecific("fsgPowerArray").ToBuiltin(typeof(int));
 		
-		blueSquare = (GameObject)Resources.Load(("Supp"+gameObjPowerArray[ 0]),typeof(GameObject)) as GameObject;
-		greenSphere = (GameObject)Resources.Load(("Gld"+gameObjPowerArray[ 1]),typeof(GameObject)) as GameObject;
-		orangeCapsule = (GameObject)Resources.Load(("Fd"+gameObjPowerArray[ 2]),typeof(GameObject)) as GameObject;
-		redSquare = (GameObject)Resources.Load(("AxM0"),typeof(GameObject)) as GameObject;
+		blueSquare = (GameObject)Resources.Load(("Supp"+gameObjPowerArray[ 0]),typeof(GameObject));
+		greenSphere = (GameObject)Resources.Load(("Gld"+gameObjPowerArray[ 1]),typeof(GameObject));
+		orangeCapsule = (GameObject)Resources.Load(("Fd"+gameObjPowerArray[ 2]),typeof(GameObject));
+		redSquare = (GameObject)Resources.Load(("AxM0"),typeof(GameObject));
 		
 		// These are running totals of the spawn weights used in FillShuffleBag: 25,25,20,10,20,10
 		// add up to 25,50,70,80,100,110.
@@ -388,11 +388,11 @@ public class mainGame : MonoBehaviour
 		int amountToSpawn = 0;
 		string specificGOName = null;
 		GameObject specificGOLoaded = null;
-		Vector3 cocacola = new Vector3((12),(0),(40));
+		Vector3 parkingSpot = new Vector3((12),(0),(40));
 		
 		int count = 0;
 		int count2 = 0;
-		GameObject povHider = null;
+		GameObject pooledGO = null;
 		
 		for ( count = 0; count < initialInstantiateAmount.length; count += 1 ){// for gemtype loop
 			amountToSpawn = RuntimeServices.UnboxInt32(initialInstantiateAmount[count]);
@@ -402,29 +402,29 @@ public class mainGame : MonoBehaviour
 			for ( count2 = 0; count2 < amountToSpawn; count2 += 1 ){ //for amount of gem
 				// Each pooled object is named with the bare type name. Spawn treats a bare name as
 				// "unused", because placed pieces get renamed to row+type+column.
-				povHider = (GameObject)Object.Instantiate(specificGOLoaded,cocacola,Quaternion.identity);
-				povHider.name = specificGOName;
+				pooledGO = (GameObject)Object.Instantiate(specificGOLoaded,parkingSpot,Quaternion.identity);
+				pooledGO.name = specificGOName;
 				// The single gift object (count 5) goes into no pool. Spawn finds it with
 				// GameObject.Find("giftBox").
 				if (count == 0)
 				{
-					blueSqArray.Push(povHider);
+					blueSqArray.Push(pooledGO);
 				}
 				else if(count == 1)
 				{
-					greenSpArray.Push(povHider);
+					greenSpArray.Push(pooledGO);
 				}
 				else if(count == 2)
 				{
-					orangeCapArray.Push(povHider);
+					orangeCapArray.Push(pooledGO);
 				}
 				else if(count == 3)
 				{
-					redSqArray.Push(povHider);
+					redSqArray.Push(pooledGO);
 				}
 				else if(count == 4)
 				{
-					purpleSpArray.Push(povHider);
+					purpleSpArray.Push(pooledGO);
 				}
 			}
 		}
@@ -906,14 +906,14 @@ public class mainGame : MonoBehaviour
 	
 		else if(afterClick == "n")
 		{
-			Array levelsArray = fileReadWriteInstance.ReadSpecific("puPurch");
+			Array puPurchArr = fileReadWriteInstance.ReadSpecific("puPurch");
 			int noBonus	= 0;
 			Array powerUpsButtonsArray = powerUpsInstance.powerUpsButtons;
 			string chooseNameString = null;
 			// The purchase entries are summed. A total of 0 means nothing is bought, so the power
 			// step is skipped.
-			for ( int count = 0; count < levelsArray.length; count += 1 ){
-				noBonus+= RuntimeServices.UnboxInt32(levelsArray[count]);
+			for ( int count = 0; count < puPurchArr.length; count += 1 ){
+				noBonus+= RuntimeServices.UnboxInt32(puPurchArr[count]);
 			}
 			if (noBonus == 0)
 			{
@@ -932,7 +932,7 @@ public class mainGame : MonoBehaviour
 					{
 						// A button with an unpurchased entry at index above 0 still selects, but
 						// it is redirected to "hammerPowerUpButton".
-						if (RuntimeServices.EqualityOperator(levelsArray[count1], 1))
+						if (RuntimeServices.EqualityOperator(puPurchArr[count1], 1))
 						{
 							PowerSelected = true;
 							puNotBought = 0;
@@ -1049,7 +1049,7 @@ public class mainGame : MonoBehaviour
 		{
 			damnAnimsPlaying = true;
 			SwapSwipeGO.SetActive(true);
-			SwapSwipeGO.transform.position = new Vector3((float)-58.81622,(float)4.855334,(float)-61.78082);
+			SwapSwipeGO.transform.position = new Vector3(-58.81622f,4.855334f,-61.78082f);
 			
 			Swap2RestGO.SetActive(true);
 			Swap2FoodGO.SetActive(true);
@@ -1075,10 +1075,10 @@ public class mainGame : MonoBehaviour
 			SwapSwipeGO.SetActive(false);
 			// Playing back to front: the clip is sampled at 1.333 with speed -1, returning the
 			// pieces to where they started.
-			Swap2FoodGO.animation["swapMoveUp"].time = (float)1.333;
+			Swap2FoodGO.animation["swapMoveUp"].time = 1.333f;
 			Swap2FoodGO.animation.Sample();
 			Swap2FoodGO.animation["swapMoveUp"].speed = -1;
-			Swap2SuppGO.animation["swapMoveDown"].time = (float)1.333;
+			Swap2SuppGO.animation["swapMoveDown"].time = 1.333f;
 			Swap2SuppGO.animation.Sample();
 			Swap2SuppGO.animation["swapMoveDown"].speed = -1;
 			Swap2FoodGO.animation.Play("swapMoveUp");
@@ -1090,7 +1090,7 @@ public class mainGame : MonoBehaviour
 		{
 			damnAnimsPlaying = true;
 			SwapSwipeGO.SetActive(true);
-			SwapSwipeGO.transform.position = new Vector3((float)-58.81622,(float)4.855334,(float)-61.78082);
+			SwapSwipeGO.transform.position = new Vector3(-58.81622f,4.855334f,-61.78082f);
 
 			Swap4RestGO.SetActive(true);
 			Swap4Food1GO.SetActive(true);
@@ -1124,16 +1124,16 @@ public class mainGame : MonoBehaviour
 			SwapSwipeGO.animation.Play("swapSwipeLeft");
 			yield return new WaitForSeconds(SwapSwipeGO.animation["swapSwipeLeft"].clip.length);
 			SwapSwipeGO.SetActive(false);
-			Swap4Food1GO.animation["swapMoveUp"].time = (float)1.333;
+			Swap4Food1GO.animation["swapMoveUp"].time = 1.333f;
 			Swap4Food1GO.animation.Sample();
 			Swap4Food1GO.animation["swapMoveUp"].speed = -1;
-			Swap4Food2GO.animation["swapMoveDown"].time = (float)1.333;
+			Swap4Food2GO.animation["swapMoveDown"].time = 1.333f;
 			Swap4Food2GO.animation.Sample();
 			Swap4Food2GO.animation["swapMoveDown"].speed = -1;
-			Swap4Supp1GO.animation["swapMoveRight"].time = (float)1.333;
+			Swap4Supp1GO.animation["swapMoveRight"].time = 1.333f;
 			Swap4Supp1GO.animation.Sample();
 			Swap4Supp1GO.animation["swapMoveRight"].speed = -1;
-			Swap4Supp2GO.animation["swapMoveLeft"].time = (float)1.333;
+			Swap4Supp2GO.animation["swapMoveLeft"].time = 1.333f;
 			Swap4Supp2GO.animation.Sample();
 			Swap4Supp2GO.animation["swapMoveLeft"].speed = -1;
 			Swap4Food1GO.animation.Play("swapMoveUp");
@@ -1147,7 +1147,7 @@ public class mainGame : MonoBehaviour
 			damnAnimsPlaying = true;
 			SwapSwipeGO.SetActive(true);
 			SwapTapGO.SetActive(false);
-			SwapSwipeGO.transform.position = new Vector3((float)-61.3096,(float)4.855334,(float)-63.95316);
+			SwapSwipeGO.transform.position = new Vector3(-61.3096f,4.855334f,-63.95316f);
 			
 			SwapChainRestGO.SetActive(true);
 			SwapChainFood1.SetActive(true);
@@ -1195,7 +1195,7 @@ public class mainGame : MonoBehaviour
 			damnAnimsPlaying = true;
 			SwapPopRestGO.SetActive(true);
 			SwapSwipeGO.SetActive(true);
-			SwapSwipeGO.transform.position = new Vector3((float)-58.81622,(float)4.855334,(float)-61.78082);
+			SwapSwipeGO.transform.position = new Vector3(-58.81622f,4.855334f,-61.78082f);
 			SwapTapGO.SetActive(false);
 		
 			SwapPopFood1.SetActive(true);
@@ -1795,12 +1795,12 @@ public class mainGame : MonoBehaviour
 	public virtual System.Collections.IEnumerator RestartOnClick()
 	{
 		TextMesh tm 			= (TextMesh)GameObject.Find("moneyRun").GetComponent(typeof(TextMesh));	
-	    GameObject animGO 		= GameObject.Find("NothingGO");
+	    GameObject nothingGO 		= GameObject.Find("NothingGO");
 		levelBuilderInstance.gamePause = true;
 		CalculatePenalty();
 		tm.text = greaterValue.ToString();
 		RestartCheck();
-		while (!Input.GetMouseButtonUp(0) || objectName1 != animGO.name)
+		while (!Input.GetMouseButtonUp(0) || objectName1 != nothingGO.name)
 		{
 			yield return null;
 			if (Input.GetMouseButtonUp(0))
@@ -1847,31 +1847,31 @@ public class mainGame : MonoBehaviour
 	/// </summary>
 	public virtual void  CalculatePenalty (){
 		restartCheckArray = fileReadWriteInstance.ReadSpecific("currCurr");
-		int count1 = scoreTextInstance.gameCounter[0];
-		int count2 = scoreTextInstance.gameCounter[1];
-		int count3 = scoreTextInstance.gameCounter[2];
-		int count4 = scoreTextInstance.gameCounter[4];
-		int count5 = RuntimeServices.UnboxInt32(restartCheckArray[0]);
-		int count6 = RuntimeServices.UnboxInt32(restartCheckArray[1]);
-		int count7 = RuntimeServices.UnboxInt32(restartCheckArray[2]);
-		int count8 = RuntimeServices.UnboxInt32(restartCheckArray[4]);
-		count5+=count1;
-		count6+=count2;
-		count7+=count3;
-		count8+=count4;
-		if (count5>=count6 && count5>=count7)
+		int gameSupply = scoreTextInstance.gameCounter[0];
+		int gameGold = scoreTextInstance.gameCounter[1];
+		int gameFood = scoreTextInstance.gameCounter[2];
+		int gameGems = scoreTextInstance.gameCounter[4];
+		int totalSupply = RuntimeServices.UnboxInt32(restartCheckArray[0]);
+		int totalGold = RuntimeServices.UnboxInt32(restartCheckArray[1]);
+		int totalFood = RuntimeServices.UnboxInt32(restartCheckArray[2]);
+		int totalGems = RuntimeServices.UnboxInt32(restartCheckArray[4]);
+		totalSupply+=gameSupply;
+		totalGold+=gameGold;
+		totalFood+=gameFood;
+		totalGems+=gameGems;
+		if (totalSupply>=totalGold && totalSupply>=totalFood)
 		{
-			greaterValue = ReturnFivePercent(count5);
+			greaterValue = ReturnFivePercent(totalSupply);
 			ValueAtindex = 0;
 		}
-		else if (count6>=count5 && count6>=count7)
+		else if (totalGold>=totalSupply && totalGold>=totalFood)
 		{
-			greaterValue = ReturnFivePercent(count6);
+			greaterValue = ReturnFivePercent(totalGold);
 			ValueAtindex = 1;
 		}
 		else
 		{
-			greaterValue = ReturnFivePercent(count7);
+			greaterValue = ReturnFivePercent(totalFood);
 			ValueAtindex = 2;
 		}
 	}
@@ -1909,11 +1909,11 @@ public class mainGame : MonoBehaviour
 				swapTypeInstance.savedGame = PlayerPrefs.GetInt("sg");
 				
 				
-				int count1 = scoreTextInstance.gameCounter[ValueAtindex];
+				int gameValue = scoreTextInstance.gameCounter[ValueAtindex];
 				// Writes the level's counter minus the price into the saved currency slot.
 				// lvlRest1 and lvlRest2 record which way this level was restarted, indexed from
 				// level 1 at slot 0.
-				fileReadWriteInstance.WriteSpecific("currCurr",ValueAtindex,(count1-greaterValue));
+				fileReadWriteInstance.WriteSpecific("currCurr",ValueAtindex,(gameValue-greaterValue));
 				fileReadWriteInstance.WriteSpecific("lvlRest1",(levelScriptInstance.levelNumber-1),1);
 				fileReadWriteInstance.WriteAll();
 				Restart();
@@ -1937,14 +1937,14 @@ public class mainGame : MonoBehaviour
 	
 	public virtual bool  RestartCheckResources (){
 		restartCheckArray 	= fileReadWriteInstance.ReadSpecific("currCurr");
-		int count1 			= scoreTextInstance.gameCounter[ValueAtindex];
-		int count5 			= RuntimeServices.UnboxInt32(restartCheckArray[ValueAtindex]);
-		count5 				= count5+count1;
-		int count2 			= scoreTextInstance.gameCounter[4];
-		int count6 			= RuntimeServices.UnboxInt32(restartCheckArray[4]);
-		count6 				= count6+count2;
+		int gameValue 			= scoreTextInstance.gameCounter[ValueAtindex];
+		int totalValue 			= RuntimeServices.UnboxInt32(restartCheckArray[ValueAtindex]);
+		totalValue 				= totalValue+gameValue;
+		int gameGems 			= scoreTextInstance.gameCounter[4];
+		int totalGems 			= RuntimeServices.UnboxInt32(restartCheckArray[4]);
+		totalGems 				= totalGems+gameGems;
 		restartCheckArray.length = 0;
-		if (count5>=greaterValue)
+		if (totalValue>=greaterValue)
 			return true;
 		else
 			return false;
@@ -1952,11 +1952,11 @@ public class mainGame : MonoBehaviour
 	
 	public virtual bool  RestartCheckGems (){
 		restartCheckArray = fileReadWriteInstance.ReadSpecific("currCurr");
-		int count = scoreTextInstance.gameCounter[4];
-		int count2 = RuntimeServices.UnboxInt32(restartCheckArray[4]);
-		count2+=count;
+		int gameGems = scoreTextInstance.gameCounter[4];
+		int totalGems = RuntimeServices.UnboxInt32(restartCheckArray[4]);
+		totalGems+=gameGems;
 		restartCheckArray.length = 0;
-		if (count2>=deltaGems)
+		if (totalGems>=deltaGems)
 			return true;
 		else
 			return false;
@@ -1968,19 +1968,19 @@ public class mainGame : MonoBehaviour
 	public virtual bool  RestartCheck ()
 	{
 		restartCheckArray 	= fileReadWriteInstance.ReadSpecific("currCurr");
-		int count1 			= scoreTextInstance.gameCounter[ValueAtindex];
-		int count2 			= scoreTextInstance.gameCounter[4];
-		int count5 			= RuntimeServices.UnboxInt32(restartCheckArray[ValueAtindex]);
-		int count6 			= RuntimeServices.UnboxInt32(restartCheckArray[4]);
-		count5 = count5+count1;
-		count6 = count6+count2;
+		int gameValue 			= scoreTextInstance.gameCounter[ValueAtindex];
+		int gameGems 			= scoreTextInstance.gameCounter[4];
+		int totalValue 			= RuntimeServices.UnboxInt32(restartCheckArray[ValueAtindex]);
+		int totalGems 			= RuntimeServices.UnboxInt32(restartCheckArray[4]);
+		totalValue = totalValue+gameValue;
+		totalGems = totalGems+gameGems;
 		restartCheckArray.length = 0;
-		if (count6<deltaGems)
+		if (totalGems<deltaGems)
 		{
 			TextMesh tmGems = (TextMesh)GameObject.Find("penaltyGems").GetComponent(typeof(TextMesh));
 			tmGems.renderer.material.color = Color.red;
 		}
-		if (count5>=greaterValue || count6>=deltaGems)
+		if (totalValue>=greaterValue || totalGems>=deltaGems)
 			return true;
 		else
 			return false;
@@ -2073,11 +2073,11 @@ public class mainGame : MonoBehaviour
 	/// <summary>
 	/// Reads the row and column digits from the first and last character of a grid name.
 	/// </summary>
-	public virtual void  ParseObjectNameToij ( string obj  ){
-		if (obj.Length >=(1))
+	public virtual void  ParseObjectNameToij ( string objName  ){
+		if (objName.Length >=(1))
 		{
-			hitdowni = obj.Substring(0,1);
-			hitdownj = obj.Substring(objectName1.Length-1,1);
+			hitdowni = objName.Substring(0,1);
+			hitdownj = objName.Substring(objectName1.Length-1,1);
 		}
 	}
 	
@@ -2096,14 +2096,14 @@ public class mainGame : MonoBehaviour
 	
 	public virtual void  whatToDo ( int tempdi, int tempdj, int tempui, int tempuj, object temp  ){
 		int rowVal 			= 0;
-		int non				= 0;
+		int matchFound				= 0;
 		
 		if (tempdi < (rows-2))
 		{
 			rowVal = array[tempdi,tempdj]+array[tempdi+1,tempdj]+array[tempdi+2,tempdj];
 			if (rowVal/3 == array[tempdi,tempdj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		
@@ -2112,7 +2112,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempdi,tempdj]+array[tempdi,tempdj+1]+array[tempdi,tempdj+2];
 			if (rowVal/3 == array[tempdi,tempdj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		
@@ -2121,7 +2121,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempdi,tempdj]+array[tempdi,tempdj-1]+array[tempdi,tempdj-2];
 			if (rowVal/3 == array[tempdi,tempdj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		if (tempdi > 1)
@@ -2129,7 +2129,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempdi,tempdj]+array[tempdi-1,tempdj]+array[tempdi-2,tempdj];
 			if (rowVal/3 == array[tempdi,tempdj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		if (tempui < (rows-2))
@@ -2137,7 +2137,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempui,tempuj]+array[tempui+1,tempuj]+array[tempui+2,tempuj];
 			if (rowVal/3 == array[tempui,tempuj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		
@@ -2146,7 +2146,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempui,tempuj]+array[tempui,tempuj+1]+array[tempui,tempuj+2];
 			if (rowVal/3 == array[tempui,tempuj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		
@@ -2155,7 +2155,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempui,tempuj]+array[tempui,tempuj-1]+array[tempui,tempuj-2];
 			if (rowVal/3 == array[tempui,tempuj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 		if (tempui > 1)
@@ -2163,7 +2163,7 @@ public class mainGame : MonoBehaviour
 			rowVal = array[tempui,tempuj]+array[tempui-1,tempuj]+array[tempui-2,tempuj];
 			if (rowVal/3 == array[tempui,tempuj])
 			{
-				non = 1;
+				matchFound = 1;
 			}
 		}
 	}

@@ -466,9 +466,9 @@ public  IEnumerator HammerPowerUpFunction(){
 
 public  string ReturnGameObjectName(int tempi,int tempj){
 	
-		// Gem values are 1-based, so value a names gemObjNameArray[a-1].
-		int a=mainGameInstance.array[tempi,tempj];
-		GameObject target=GameObject.Find(tempi.ToString()+mainGameInstance.gameObjNameArray[a-1]+tempj.ToString());//gets the required G0 to be destroyed
+		// Gem values are 1-based, so gemValue names gameObjNameArray[gemValue-1].
+		int gemValue=mainGameInstance.array[tempi,tempj];
+		GameObject target=GameObject.Find(tempi.ToString()+mainGameInstance.gameObjNameArray[gemValue-1]+tempj.ToString());//gets the required G0 to be destroyed
 		return target.name;
 }
 
@@ -672,8 +672,7 @@ ParticleEmitter gotB=(ParticleEmitter)bombEmitterArray[0];
 /// </summary>
 public  void DisableParticleEffect(){//for lightning
 	
-		int swlim=lightningEmitterArray.length;
-		for(int i=0;i<swlim;i++)
+		for(int i=0;i<lightningEmitterArray.length;i++)
 		{	ParticleEmitter got=(ParticleEmitter)lightningEmitterArray[i];
 			got.emit=false;
 		}
@@ -811,9 +810,9 @@ public  IEnumerator InstantiatePowerUpButtons(){
 
 					mainGameInstance.LoadPowerUp(pW);
 					PowerUpButton=mainGameInstance.purpleSphere;
-					Vector3 go = new Vector3(18.55f,3,2);
+					Vector3 buttonPos = new Vector3(18.55f,3,2);
 					Quaternion ro=Quaternion.identity;
-					GameObject doPowerUstuff=(GameObject)Instantiate(PowerUpButton, go, ro);
+					GameObject doPowerUstuff=(GameObject)Instantiate(PowerUpButton, buttonPos, ro);
 					doPowerUstuff.name=rx;//use the rollover "rx" here for the identity.
 					break;
 			}

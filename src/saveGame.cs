@@ -57,60 +57,60 @@ public class saveGame : MonoBehaviour
         
         // The board is flattened row by row. "go" has no separator, while "la" ends every cell
         // with a comma, so a reader has to split each one the same way.
-        for (i = 0;(int)(i) < (int)(mainGameInstance.rows); i++)
+        for (i = 0;i < mainGameInstance.rows; i++)
         {
-            for (j = 0; (int)(j) < (int)(mainGameInstance.cols); j++)
+            for (j = 0; j < mainGameInstance.cols; j++)
             {
-                go = ((string)(RuntimeServices.op_Addition(go, mainGameInstance.array[i, j].ToString())));
-                la = ((string)(RuntimeServices.op_Addition(la, RuntimeServices.op_Addition(levelBuilderInstance.levelArray2[i, j].ToString(), ","))));
+                go = RuntimeServices.op_Addition(go, mainGameInstance.array[i, j].ToString());
+                la = RuntimeServices.op_Addition(la, RuntimeServices.op_Addition(levelBuilderInstance.levelArray2[i, j].ToString(), ","));
             }
         }
         // 10 means the gift box is on the board and 11 means it has been collected. The key is
         // written only if a box spawned.
         int giftBoxState = 0;
-        if (true == (bool)mainGameInstance.giftBoxSpawned)
+        if (true == mainGameInstance.giftBoxSpawned)
         {
             giftBoxState = 10;
         }
-        if (((bool)mainGameInstance.giftCollected) == (bool)true)
+        if (mainGameInstance.giftCollected == true)
         {
             giftBoxState = 11;
         }
-        if ((bool)mainGameInstance.giftBoxSpawned)
+        if (mainGameInstance.giftBoxSpawned)
         {
             PlayerPrefs.SetInt("gb", giftBoxState);
         }
         // If several modes are set, the last one checked wins: pop, then chain, then four, then
         // two. The values 1000, 100, 10 and 1 identify the mode.
-        if ((bool)mainGameInstance.selectswap)
+        if (mainGameInstance.selectswap)
         {
-            if ((bool)mainGameInstance.twoSwap)
+            if (mainGameInstance.twoSwap)
                 PlayerPrefs.SetInt("swapType", 1000);
-            if ((bool)mainGameInstance.fourSwap)
+            if (mainGameInstance.fourSwap)
                 PlayerPrefs.SetInt("swapType", 100);
-            if ((bool)mainGameInstance.chainMode)
+            if (mainGameInstance.chainMode)
                 PlayerPrefs.SetInt("swapType", 10);
-            if ((bool)mainGameInstance.popMode)
+            if (mainGameInstance.popMode)
                 PlayerPrefs.SetInt("swapType", 1);
-            powerUpsUsed1 = ((string)(powerUpsInstance.rx));
+            powerUpsUsed1 = powerUpsInstance.rx;
             PlayerPrefs.SetString("puu", powerUpsUsed1);
         }
-        PlayerPrefs.SetInt("lvl", (int)(levelNum));
-        PlayerPrefs.SetFloat("lvltm", ((float)(levelBuilderInstance.timeRemaining)));
+        PlayerPrefs.SetInt("lvl", levelNum);
+        PlayerPrefs.SetFloat("lvltm", levelBuilderInstance.timeRemaining);
         // The "sg" flag marks a resumable save, and the swap manager is told about it straight
         // away.
         PlayerPrefs.SetInt("sg", 1);
         swapTypeInstance.savedGame = PlayerPrefs.GetInt("sg");
         PlayerPrefs.SetString("go",go);
 		PlayerPrefs.SetString("la",la);
-        PlayerPrefs.SetInt("Time", (int)(scoreTextInstance.seconds));
-        PlayerPrefs.SetInt("Moves", (int)(scoreTextInstance.swapCounter));
+        PlayerPrefs.SetInt("Time", scoreTextInstance.seconds);
+        PlayerPrefs.SetInt("Moves", scoreTextInstance.swapCounter);
         
-        PlayerPrefs.SetInt("Supplies",(int)(scoreTextInstance.scoreCounter[0]));
-        PlayerPrefs.SetInt("Gold",(int)(scoreTextInstance.scoreCounter[1]));
-        PlayerPrefs.SetInt("Food",(int)(scoreTextInstance.scoreCounter[2]));
-        PlayerPrefs.SetInt("AX_Money",(int)(scoreTextInstance.scoreCounter[3]));
-        PlayerPrefs.SetInt("PowerUp",(int)(scoreTextInstance.scoreCounter[4]));
+        PlayerPrefs.SetInt("Supplies",scoreTextInstance.scoreCounter[0]);
+        PlayerPrefs.SetInt("Gold",scoreTextInstance.scoreCounter[1]);
+        PlayerPrefs.SetInt("Food",scoreTextInstance.scoreCounter[2]);
+        PlayerPrefs.SetInt("AX_Money",scoreTextInstance.scoreCounter[3]);
+        PlayerPrefs.SetInt("PowerUp",scoreTextInstance.scoreCounter[4]);
         PlayerPrefs.SetInt("Score",(int)(scoreTextInstance.currentScore));
         // Persist to disk now instead of waiting for the app to quit.
         PlayerPrefs.Save();

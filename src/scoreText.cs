@@ -65,9 +65,9 @@ public class scoreText : MonoBehaviour
 	//***Awake Start***//
 	public virtual void Awake ()
 	{
-		GameObject tempUnit = GameObject.Find("FileManager");
-		dbFile = tempUnit.GetComponent( typeof(fileReadWrite) )as fileReadWrite;
-        swapTypeInstance = tempUnit.GetComponent( typeof(swapType) )as swapType;
+		GameObject fileManager = GameObject.Find("FileManager");
+		dbFile = fileManager.GetComponent( typeof(fileReadWrite) )as fileReadWrite;
+        swapTypeInstance = fileManager.GetComponent( typeof(swapType) )as swapType;
 		mainGameInstance = gameObject.GetComponent( typeof(mainGame) )as mainGame;
 		moveGemsInstance = gameObject.GetComponent( typeof(moveGems) )as moveGems;
 		levelScriptInstance = gameObject.GetComponent( typeof(levelScript) )as levelScript;

@@ -122,7 +122,7 @@ public class shuffle : MonoBehaviour
 				continue;
 			}
 			
-			j = (int)(Mathf.Abs(Random.Range(0, i)));
+			j = Mathf.Abs(Random.Range(0, i));
 			
 			if(tempArray[j] == -1)
 			{

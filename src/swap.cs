@@ -336,21 +336,21 @@ public class swap : MonoBehaviour
         try
         {
             mainGameInstance.lastCellValue = mainGameInstance.array[si, sj];
-            int a = ej - sj;
-            int j = ei - si;
+            int colDelta = ej - sj;
+            int rowDelta = ei - si;
             // k is the absolute sum of the row and column deltas, so the duration is 0.18 s per
             // step for a move along one axis.
-            int k = Mathf.Abs((int)(j + a));
+            int k = Mathf.Abs(rowDelta + colDelta);
 
-            AnimationCurve animationCurve2 = AnimationCurve.Linear(0, (float)(2 * ej + 1), .18f * k, (float)(2 * sj + 1));
-            AnimationCurve animationCurve3 = AnimationCurve.Linear(0, (float)(2 * ei + 1), .18f * k, (float)(2 * si + 1));
-            AnimationCurve animationCurve4 = AnimationCurve.Linear(0, 1.8f, .18f * k, 1.8f);
+            AnimationCurve zCurve = AnimationCurve.Linear(0, 2 * ej + 1, .18f * k, 2 * sj + 1);
+            AnimationCurve xCurve = AnimationCurve.Linear(0, 2 * ei + 1, .18f * k, 2 * si + 1);
+            AnimationCurve yCurve = AnimationCurve.Linear(0, 1.8f, .18f * k, 1.8f);
 
             AnimationClip animationClip;
             animationClip = new AnimationClip();
-            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.z", animationCurve2);
-            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.x", animationCurve3);
-            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.y", animationCurve4);
+            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.z", zCurve);
+            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.x", xCurve);
+            animationClip.SetCurve(string.Empty, typeof(Transform), "localPosition.y", yCurve);
 
             got.animation.AddClip(animationClip, "moveGem");
             got.animation.Play("moveGem");
@@ -644,13 +644,7 @@ public class swap : MonoBehaviour
             while (true)
             {
                 // Each expanded entry is parsed back into (downi, downj) through its object name.
-                swap swap = this;
-                object obj = popDestroyArray[checkCounter];
-                if (!(obj is string))
-                {
-                    obj = RuntimeServices.Coerce(obj, typeof(string));
-                }
-                swap.adjElement = (string)obj;
+                adjElement = (string)RuntimeServices.Coerce(popDestroyArray[checkCounter], typeof(string));
                 mainGameInstance.ParseObjectNameToij(adjElement);
                 mainGameInstance.downi = UnityBuiltins.parseInt(mainGameInstance.hitdowni);
                 mainGameInstance.downj = UnityBuiltins.parseInt(mainGameInstance.hitdownj);
@@ -697,13 +691,7 @@ public class swap : MonoBehaviour
         i = 0;
         while (i < popDestroyArray.length)
         {
-            swap swap = this;
-            object obj = popDestroyArray[i];
-            if (!(obj is string))
-            {
-                obj = RuntimeServices.Coerce(obj, typeof(string));
-            }
-            swap.tempGO = GameObject.Find((string)obj);
+            tempGO = GameObject.Find((string)RuntimeServices.Coerce(popDestroyArray[i], typeof(string)));
             currentAnimation = "turnALittle";
             tempGO.animation.Play(currentAnimation);
             i++;
@@ -735,13 +723,7 @@ public class swap : MonoBehaviour
                 i = 0;
                 while (i < popDestroyArray.length)
                 {
-                    swap swap = this;
-                    object obj = popDestroyArray[i];
-                    if (!(obj is string))
-                    {
-                        obj = RuntimeServices.Coerce(obj, typeof(string));
-                    }
-                    swap.tempGO = GameObject.Find((string)obj);
+                    tempGO = GameObject.Find((string)RuntimeServices.Coerce(popDestroyArray[i], typeof(string)));
                     try
                     {
                         // Rewinds the wobble to its first frame and stops it. A gem with no such
@@ -753,13 +735,7 @@ public class swap : MonoBehaviour
                     catch (Exception)
                     {
                     }
-                    mainGame mainGame = mainGameInstance;
-                    object obj2 = popDestroyArray[i];
-                    if (!(obj2 is string))
-                    {
-                        obj2 = RuntimeServices.Coerce(obj2, typeof(string));
-                    }
-                    mainGame.ParseObjectNameToij((string)obj2);
+                    mainGameInstance.ParseObjectNameToij((string)RuntimeServices.Coerce(popDestroyArray[i], typeof(string)));
                     mainGameInstance.tempi = UnityBuiltins.parseInt(mainGameInstance.hitdowni);
                     mainGameInstance.tempj = UnityBuiltins.parseInt(mainGameInstance.hitdownj);
                     // A zero in cloneArray marks the cell for destroyGems.checkZeros, which runs
@@ -775,13 +751,7 @@ public class swap : MonoBehaviour
                 i = 0;
                 while (i < popDestroyArray.length)
                 {
-                    swap swap2 = this;
-                    object obj3 = popDestroyArray[i];
-                    if (!(obj3 is string))
-                    {
-                        obj3 = RuntimeServices.Coerce(obj3, typeof(string));
-                    }
-                    swap2.tempGO = GameObject.Find((string)obj3);
+                    tempGO = GameObject.Find((string)RuntimeServices.Coerce(popDestroyArray[i], typeof(string)));
                     try
                     {
                         tempGO.animation[currentAnimation].time = 0;
@@ -871,8 +841,8 @@ public class swap : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit raycastHit = default(RaycastHit);
             // This throws if objectName1 is shorter than six characters.
-            string text = mainGameInstance.objectName1.Substring(2, 4);
-            string text2 = null;
+            string firstType = mainGameInstance.objectName1.Substring(2, 4);
+            string hitType = null;
             if (Physics.Raycast(ray, out raycastHit))
             {
                 mainGameInstance.objectName2 = raycastHit.transform.gameObject.name;
@@ -880,10 +850,10 @@ public class swap : MonoBehaviour
                 {
                     mainGameInstance.hitdowni = mainGameInstance.objectName2.Substring(0, 1);
                     newi = UnityBuiltins.parseInt(mainGameInstance.hitdowni);
-                    int length = mainGameInstance.objectName2.Length - 1;
-                    mainGameInstance.hitdownj = mainGameInstance.objectName2.Substring(length, 1);
+                    int lastCharIndex = mainGameInstance.objectName2.Length - 1;
+                    mainGameInstance.hitdownj = mainGameInstance.objectName2.Substring(lastCharIndex, 1);
                     newj = UnityBuiltins.parseInt(mainGameInstance.hitdownj);
-                    text2 = mainGameInstance.objectName2.Substring(2, 4);
+                    hitType = mainGameInstance.objectName2.Substring(2, 4);
                 }
                 catch (Exception)
                 {
@@ -894,7 +864,7 @@ public class swap : MonoBehaviour
                 if (mainGameInstance.objectName2 == newObject)
                 {
                 }
-                else if (text2 == text)
+                else if (hitType == firstType)
                 {
                     // Nothing is added while the chain list is empty, so its first gem must be
                     // pushed before dragging starts.
@@ -934,7 +904,7 @@ public class swap : MonoBehaviour
                         }
                     }
                 }
-                else if (text2 != text)
+                else if (hitType != firstType)
                 {
                     // A gem of a different type ends the chain and resolves it.
                     afterClick = false;
@@ -956,8 +926,8 @@ public class swap : MonoBehaviour
     {
         for (i = 0; i < gameObjectToDestroy.length; i++)
         {
-            object obj = gameObjectToDestroy[i];
-            if (RuntimeServices.EqualityOperator(mainGameInstance.objectName2, obj))
+            object chainGem = gameObjectToDestroy[i];
+            if (RuntimeServices.EqualityOperator(mainGameInstance.objectName2, chainGem))
             {
                 duplicate = true;
                 break;
@@ -979,13 +949,7 @@ public class swap : MonoBehaviour
             i = 0;
             while (i < gameObjectToDestroy.length)
             {
-                swap swap = this;
-                object obj = gameObjectToDestroy[i];
-                if (!(obj is string))
-                {
-                    obj = RuntimeServices.Coerce(obj, typeof(string));
-                }
-                swap.tempGO = GameObject.Find((string)obj);
+                tempGO = GameObject.Find((string)RuntimeServices.Coerce(gameObjectToDestroy[i], typeof(string)));
                 try
                 {
                     tempGO.animation[currentAnimation].time = 0;
@@ -995,14 +959,7 @@ public class swap : MonoBehaviour
                 catch (Exception)
                 {
                 }
-                object obj2 = gameObjectToDestroy[i];
-                mainGame mainGame = mainGameInstance;
-                object obj3 = obj2;
-                if (!(obj2 is string))
-                {
-                    obj3 = RuntimeServices.Coerce(obj3, typeof(string));
-                }
-                mainGame.ParseObjectNameToij((string)obj3);
+                mainGameInstance.ParseObjectNameToij((string)RuntimeServices.Coerce(gameObjectToDestroy[i], typeof(string)));
                 newi = UnityBuiltins.parseInt(mainGameInstance.hitdowni);
                 newj = UnityBuiltins.parseInt(mainGameInstance.hitdownj);
                 mainGameInstance.cloneArray[newi, newj] = 0;
@@ -1016,13 +973,7 @@ public class swap : MonoBehaviour
             i = 0;
             while (i < gameObjectToDestroy.length)
             {
-                swap swap2 = this;
-                object obj4 = gameObjectToDestroy[i];
-                if (!(obj4 is string))
-                {
-                    obj4 = RuntimeServices.Coerce(obj4, typeof(string));
-                }
-                swap2.tempGO = GameObject.Find((string)obj4);
+                tempGO = GameObject.Find((string)RuntimeServices.Coerce(gameObjectToDestroy[i], typeof(string)));
                 try
                 {
                     tempGO.animation[currentAnimation].time = 0;
