@@ -34,16 +34,14 @@ public class LeftJoystick : MonoBehaviour
         // pixelInset is relative to the transform's viewport position, so the position is folded
         // into the rect in pixels and then zeroed below; from then on the inset alone is in screen
         // pixels. A position x of 0.1 on an 800 pixel wide screen adds 80 pixels.
-        rect.x += base.transform.position.x * (float) Screen.width;
-        rect.y += base.transform.position.y * (float) Screen.height;
+        rect.x += base.transform.position.x * Screen.width;
+        rect.y += base.transform.position.y * Screen.height;
         this.defaultRect = rect;
-        float z = 0f;
         Vector3 pos = base.transform.position;
-        pos.x = z;
+        pos.x = 0f;
         base.transform.position = pos;
-        float y = 0f;
         Vector3 pos2 = base.transform.position;
-        pos2.y = y;
+        pos2.y = 0f;
         base.transform.position = pos2;
         this.guiTouchOffset.x = this.defaultRect.width * 0.5f;
         this.guiTouchOffset.y = this.defaultRect.height * 0.5f;
@@ -126,7 +124,7 @@ public class LeftJoystick : MonoBehaviour
                         // Any touch at or past 49% of the screen width ends movement, so a touch
                         // on the right half can stop this pad. Every touch is handled here, not
                         // only the latched finger.
-                        if (touch.position.x >= (float) Screen.width * 0.49f)
+                        if (touch.position.x >= Screen.width * 0.49f)
                         {
                             this.goIsMoving = false;
                         }
@@ -205,7 +203,7 @@ public class LeftJoystick : MonoBehaviour
         float absJoyPosY = Mathf.Abs(this.position.y);
         if (absJoyPos < this.deadZone.x)
         {
-            this.position.x = (float) 0;
+            this.position.x = 0;
         }
         else if (this.normalize)
         {
@@ -216,7 +214,7 @@ public class LeftJoystick : MonoBehaviour
         }
         if (absJoyPosY < this.deadZone.y)
         {
-            this.position.y = (float) 0;
+            this.position.y = 0;
         }
         else if (this.normalize)
         {
@@ -319,16 +317,14 @@ public class LeftJoystick2 : MonoBehaviour
         this.varianceInAxes = 30f;
         this.defaultRect = this.gui.pixelInset;
         Rect rect = this.defaultRect;
-        rect.x += base.transform.position.x * (float) Screen.width;
-        rect.y += base.transform.position.y * (float) Screen.height;
+        rect.x += base.transform.position.x * Screen.width;
+        rect.y += base.transform.position.y * Screen.height;
         this.defaultRect = rect;
-        float z = 0f;
         Vector3 pos = base.transform.position;
-        pos.x = z;
+        pos.x = 0f;
         base.transform.position = pos;
-        float y = 0f;
         Vector3 pos2 = base.transform.position;
-        pos2.y = y;
+        pos2.y = 0f;
         base.transform.position = pos2;
         this.guiTouchOffset.x = this.defaultRect.width * 0.5f;
         this.guiTouchOffset.y = this.defaultRect.height * 0.5f;
@@ -400,7 +396,7 @@ public class LeftJoystick2 : MonoBehaviour
                     }
                     else
                     {
-                        if (touch.position.x >= (float) Screen.width * 0.49f)
+                        if (touch.position.x >= Screen.width * 0.49f)
                         {
                             this.goIsRotating = false;
                         }
@@ -437,8 +433,8 @@ public class LeftJoystick2 : MonoBehaviour
                                 // Height moves at 35 per second and is held within 50 to 200; the
                                 // guard stops growth at the limit and the clamp trims an overshoot
                                 // in the last frame.
-                                if (this.touchPoint.y > this.guiCenter.y && !(this.smoothCam.height >= 200f)) { this.smoothCam.height += this.heightSpeed * Time.deltaTime; this.smoothCam.height = Mathf.Clamp(this.smoothCam.height, (float) 50, (float) 200); }
-                                if (this.touchPoint.y < this.guiCenter.y && !(this.smoothCam.height <= 50f)) { this.smoothCam.height -= this.heightSpeed * Time.deltaTime; this.smoothCam.height = Mathf.Clamp(this.smoothCam.height, (float) 50, (float) 200); }
+                                if (this.touchPoint.y > this.guiCenter.y && !(this.smoothCam.height >= 200f)) { this.smoothCam.height += this.heightSpeed * Time.deltaTime; this.smoothCam.height = Mathf.Clamp(this.smoothCam.height, 50, 200); }
+                                if (this.touchPoint.y < this.guiCenter.y && !(this.smoothCam.height <= 50f)) { this.smoothCam.height -= this.heightSpeed * Time.deltaTime; this.smoothCam.height = Mathf.Clamp(this.smoothCam.height, 50, 200); }
                             }
                         }
                         if (hit && (this.lastFingerId == -1 || this.lastFingerId != touch.fingerId))
@@ -484,7 +480,7 @@ public class LeftJoystick2 : MonoBehaviour
         float absJoyPosY = Mathf.Abs(this.position.y);
         if (absJoyPos < this.deadZone.x)
         {
-            this.position.x = (float) 0;
+            this.position.x = 0;
         }
         else if (this.normalize)
         {
@@ -492,7 +488,7 @@ public class LeftJoystick2 : MonoBehaviour
         }
         if (absJoyPosY < this.deadZone.y)
         {
-            this.position.y = (float) 0;
+            this.position.y = 0;
         }
         else if (this.normalize)
         {
@@ -601,7 +597,7 @@ public class LoadSkybox : MonoBehaviour
         // The first stored value is appended to the path: a value of 3 loads SkyBoxes/skyEpoch3.
         // Resources.Load gives null when no such material exists, and that null becomes the
         // skybox.
-        Material skyBox = (Material) Resources.Load(RuntimeServices.op_Addition("SkyBoxes/skyEpoch", val.ToString()), typeof(Material)) as Material;
+        Material skyBox = (Material) Resources.Load(RuntimeServices.op_Addition("SkyBoxes/skyEpoch", val.ToString()), typeof(Material));
         RenderSettings.skybox = skyBox;
     }
 
@@ -640,8 +636,7 @@ public class MathModule : MonoBehaviour
         this.length1 = max - min + 1;
         this.num = min;
         int index = 0;
-        int total = this.length1;
-        if (index < total)
+        if (index < this.length1)
         {
             do
             {
@@ -649,7 +644,7 @@ public class MathModule : MonoBehaviour
                 this.num++;
                 index++;
             }
-            while (index < total);
+            while (index < this.length1);
         }
         this.i = this.unshuffledArr.length - 1;
         for (; this.i >= 0; this.i--)
@@ -680,15 +675,14 @@ public class MathModule : MonoBehaviour
             this.count = RuntimeServices.UnboxInt32(chances[this.i]);
             this.num = RuntimeServices.UnboxInt32(vals[this.i]);
             int copy = 0;
-            int copies = this.count;
-            if (copy < copies)
+            if (copy < this.count)
             {
                 do
                 {
                     this.unshuffledArr.Push(this.num);
                     copy++;
                 }
-                while (copy < copies);
+                while (copy < this.count);
             }
             this.i++;
         }
@@ -733,20 +727,19 @@ public class Rate : MonoBehaviour
 
     public virtual void Awake()
     {
-        GameObject local = GameObject.Find("FileManager");
-        this.othersWrapperObject = (othersWrapper) local.GetComponent(typeof(othersWrapper));
-        this.rateBoard = ((Transform)base.gameObject.transform.Find("RateBoard")).gameObject;
+        GameObject fileManager = GameObject.Find("FileManager");
+        this.othersWrapperObject = (othersWrapper) fileManager.GetComponent(typeof(othersWrapper));
+        this.rateBoard = base.gameObject.transform.Find("RateBoard").gameObject;
     }
 
     public virtual void Start()
     {
-        float num0 = 6.349389e+17f;
         this.packageName = "com.ixritec.jote";
         // Sets daysToNext to 2 again, replacing any value set in the Inspector.
         this.daysToNext = 2;
-        this.timeSinceZero = (long) num0;
+        this.timeSinceZero = (long) 6.349389e+17f;
         // Ticks are 100 ns, so dividing by 10,000,000 yields whole seconds since timeSinceZero.
-        this.timeNow = (int) ((DateTime.Now.Ticks - this.timeSinceZero) / (long) 10000000);
+        this.timeNow = (int) ((DateTime.Now.Ticks - this.timeSinceZero) / 10000000);
         this.timeInDay = 86400;
         this.bheek = PlayerPrefs.GetString("bheek");
         // On first run the flag is stored as "true", keeping the prompt eligible.
@@ -806,7 +799,7 @@ public class Rate : MonoBehaviour
         {
             // "RateLater" restarts the interval from now, so the next prompt comes no sooner than
             // daysToNext days later.
-            this.timeNow = (int) ((DateTime.Now.Ticks - this.timeSinceZero) / (long) 10000000);
+            this.timeNow = (int) ((DateTime.Now.Ticks - this.timeSinceZero) / 10000000);
             PlayerPrefs.SetInt("pichla", this.timeNow);
             PlayerPrefs.Save();
         }

@@ -33,8 +33,8 @@ public class RightJoystick : MonoBehaviour
 		// As on LeftJoystick: the viewport position is folded into the inset, which from then on
 		// is in screen pixels.
 		defaultRect = gui.pixelInset;
-		defaultRect.x += transform.position.x * (float)Screen.width;
-		defaultRect.y += transform.position.y * (float)Screen.height;
+		defaultRect.x += transform.position.x * Screen.width;
+		defaultRect.y += transform.position.y * Screen.height;
 		transform.position = Vector3.zero;
 		gui.pixelInset = defaultRect;
 		guiTouchOffset = new Vector2(defaultRect.width * 0.5f, defaultRect.height * 0.5f);

@@ -58,25 +58,25 @@ public class buildingFocus : MonoBehaviour
 	public	virtual	void FocusBuilding(int i)
 	{
 		
-		Vector3 temp1 = (Vector3)camPos[i];
-		Vector3 temp2 = (Vector3)camRot[i];
-		float temp3   = (float)camFOV[i];
+		Vector3 pos = (Vector3)camPos[i];
+		Vector3 rot = (Vector3)camRot[i];
+		float fov   = (float)camFOV[i];
 		
-		gameObject.transform.position = temp1;		
+		gameObject.transform.position = pos;		
 		// Rotations are stored as Euler angles in degrees and converted here.
-		gameObject.transform.rotation = Quaternion.Euler(temp2);
-		gameObject.camera.fieldOfView = temp3;
+		gameObject.transform.rotation = Quaternion.Euler(rot);
+		gameObject.camera.fieldOfView = fov;
 	}
 
 	public	virtual	void FocusTajMahal()
 	{
-		Vector3 temp1 = tajPos;
-		Vector3 temp2 = tajRot;
-		float temp3   = tajFOV;
+		Vector3 pos = tajPos;
+		Vector3 rot = tajRot;
+		float fov   = tajFOV;
 		
-		gameObject.transform.position = temp1;		
-		gameObject.transform.rotation = Quaternion.Euler(temp2);
-		gameObject.camera.fieldOfView = temp3;
+		gameObject.transform.position = pos;		
+		gameObject.transform.rotation = Quaternion.Euler(rot);
+		gameObject.camera.fieldOfView = fov;
 	}
 	
 	public	virtual	IEnumerator InitValues()

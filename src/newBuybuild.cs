@@ -476,30 +476,30 @@ camera5 = GameObject.Find("PokeCamera");
 epochAch = GameObject.Find("EpochMenuCamera").transform.Find("EpochCameraAch1").gameObject;
 cameras = new GameObject[]{camera1, camera2, camera3,camera4,camera5};
 
-curraxmText = GameObject.Find("curraxmText") as GameObject;
-currfoodText = GameObject.Find("currfoodText") as GameObject;
-currsuppText = GameObject.Find("currsuppText") as GameObject;
-currgoldText = GameObject.Find("currgoldText") as GameObject;
-currgemText = GameObject.Find("currgemText") as GameObject;
+curraxmText = GameObject.Find("curraxmText");
+currfoodText = GameObject.Find("currfoodText");
+currsuppText = GameObject.Find("currsuppText");
+currgoldText = GameObject.Find("currgoldText");
+currgemText = GameObject.Find("currgemText");
 
-tutorialGO = GameObject.Find("Tutorial") as GameObject;
-tutorialText1 =  GameObject.Find("Tutorialtext1") as GameObject;
-tutorialText2 =  GameObject.Find("Tutorialtext2") as GameObject;
+tutorialGO = GameObject.Find("Tutorial");
+tutorialText1 =  GameObject.Find("Tutorialtext1");
+tutorialText2 =  GameObject.Find("Tutorialtext2");
 // The tutorial object is hidden only after the Find calls above, for the same reason.
 tutorialGO.SetActive(false);
 gotoBoolean = false;
 
-TajMahalGO = GameObject.Find("TajMahal") as GameObject;
+TajMahalGO = GameObject.Find("TajMahal");
 
-GameObject FObject = GameObject.Find("FileManager") as GameObject;
-stateMaintainScripMusicInstance = FObject.GetComponent(typeof(stateMaintainMusicScript))as stateMaintainMusicScript;
-achChkInstance = FObject.GetComponent(typeof(achChk)) as achChk;
-sceneManagerInstance = FObject.GetComponent(typeof(sceneManager)) as sceneManager;
+GameObject fileManager = GameObject.Find("FileManager");
+stateMaintainScripMusicInstance = fileManager.GetComponent(typeof(stateMaintainMusicScript))as stateMaintainMusicScript;
+achChkInstance = fileManager.GetComponent(typeof(achChk)) as achChk;
+sceneManagerInstance = fileManager.GetComponent(typeof(sceneManager)) as sceneManager;
 
-dbFile = FObject.GetComponent(typeof(fileReadWrite))as fileReadWrite;
-swapTypeInstance = FObject.GetComponent(typeof(swapType))as swapType;
+dbFile = fileManager.GetComponent(typeof(fileReadWrite))as fileReadWrite;
+swapTypeInstance = fileManager.GetComponent(typeof(swapType))as swapType;
 
-buildingMainMenuInstance = ((GameObject)this.gameObject).GetComponent(typeof(buildingMainMenu))as buildingMainMenu;
+buildingMainMenuInstance = this.gameObject.GetComponent(typeof(buildingMainMenu))as buildingMainMenu;
 
 SmoothLookAtInstance = camera2.GetComponent(typeof(SmoothLookAt))as SmoothLookAt;
 
@@ -750,34 +750,34 @@ break;
 }
 
 
-public virtual void UnderConstructionUpg(int xx) {
+public virtual void UnderConstructionUpg(int bldIndex) {
 
   GameObject TempGO;
-    TempGO = (GameObject)buildingsGO[xx];
+    TempGO = (GameObject)buildingsGO[bldIndex];
     TempGO.SetActive(true);
 
-    axmTextGO = GameObject.Find("axmText"+xx);
-    foodTextGO = GameObject.Find("foodText"+xx);
-    goldTextGO = GameObject.Find("goldText"+xx);
-    suppTextGO = GameObject.Find("suppText"+xx);
-    timeTextGO = GameObject.Find("timeText"+xx);
-    gemTextGO = GameObject.Find("gemText"+xx);
-    headTextGO = GameObject.Find("headText"+xx);
+    axmTextGO = GameObject.Find("axmText"+bldIndex);
+    foodTextGO = GameObject.Find("foodText"+bldIndex);
+    goldTextGO = GameObject.Find("goldText"+bldIndex);
+    suppTextGO = GameObject.Find("suppText"+bldIndex);
+    timeTextGO = GameObject.Find("timeText"+bldIndex);
+    gemTextGO = GameObject.Find("gemText"+bldIndex);
+    headTextGO = GameObject.Find("headText"+bldIndex);
 
-    buyBldButton = GameObject.Find("BuildButtonText" + xx);
-    buyInstaButton = GameObject.Find("InstantButtonText" + xx);
-    buyPlansButton = GameObject.Find("BuyButtonText" + xx);
-    buyUpgButton = GameObject.Find("UpgradeButtonText" + xx);
-    parentButton = GameObject.Find("BuyButton"+xx);
+    buyBldButton = GameObject.Find("BuildButtonText" + bldIndex);
+    buyInstaButton = GameObject.Find("InstantButtonText" + bldIndex);
+    buyPlansButton = GameObject.Find("BuyButtonText" + bldIndex);
+    buyUpgButton = GameObject.Find("UpgradeButtonText" + bldIndex);
+    parentButton = GameObject.Find("BuyButton"+bldIndex);
 
-    axmGO = GameObject.Find("axmGO"+xx);
-    goldGO = GameObject.Find("goldGO"+xx);
-    suppGO = GameObject.Find("suppGO"+xx);
-    timeGO = GameObject.Find("timeGO"+xx);
+    axmGO = GameObject.Find("axmGO"+bldIndex);
+    goldGO = GameObject.Find("goldGO"+bldIndex);
+    suppGO = GameObject.Find("suppGO"+bldIndex);
+    timeGO = GameObject.Find("timeGO"+bldIndex);
     // These lookups only fill the fields. Callers such as ShowUpgTimer rely on them being set
     // first.
-    foodGO = GameObject.Find("foodGO"+xx);
-    gemGO = GameObject.Find("gemGO"+xx);
+    foodGO = GameObject.Find("foodGO"+bldIndex);
+    gemGO = GameObject.Find("gemGO"+bldIndex);
 }
 
 
@@ -817,19 +817,19 @@ public virtual void ShowUpgTimer() {
     HideBldReward(buildThisIndex);
     HideUpgReward(buildThisIndex);
     
-    timerStart((float)(timeFinish - timeTakenSec));
+    timerStart(timeFinish - timeTakenSec);
 
-    long tnow = timeFinish - timeTakenSec;
+    long timeLeft = timeFinish - timeTakenSec;
 
     // Example: 5400 s is 1 h, 30 m, 0 s, shown as "01:30:00". Hours are not capped, so 100 h shows
     // as "100:...".
-    long hrs = tnow / 3600;
+    long hrs = timeLeft / 3600;
     var hrStr = "";
 
-    long mins = (tnow - (hrs * 3600)) / 60;
+    long mins = (timeLeft - (hrs * 3600)) / 60;
     var minStr = "";
 
-    long secs = tnow - (hrs * 3600) - (mins * 60);
+    long secs = timeLeft - (hrs * 3600) - (mins * 60);
     var secStr = "";
 
     if(hrs<10)
@@ -860,42 +860,42 @@ public virtual void ShowUpgTimer() {
 
 
 
-public virtual void UnderConstruction(int xx) {
+public virtual void UnderConstruction(int bldIndex) {
 
     GameObject TempGO;
-    TempGO = (GameObject)buildingsGO[xx];
+    TempGO = (GameObject)buildingsGO[bldIndex];
     TempGO.SetActive(true);
 
-    axmTextGO = GameObject.Find("axmText"+xx);
-    foodTextGO = GameObject.Find("foodText"+xx);
-    goldTextGO = GameObject.Find("goldText"+xx);
-    suppTextGO = GameObject.Find("suppText"+xx);
-    timeTextGO = GameObject.Find("timeText"+xx);
-    gemTextGO = GameObject.Find("gemText"+xx);
-    headTextGO = GameObject.Find("headText"+xx);
+    axmTextGO = GameObject.Find("axmText"+bldIndex);
+    foodTextGO = GameObject.Find("foodText"+bldIndex);
+    goldTextGO = GameObject.Find("goldText"+bldIndex);
+    suppTextGO = GameObject.Find("suppText"+bldIndex);
+    timeTextGO = GameObject.Find("timeText"+bldIndex);
+    gemTextGO = GameObject.Find("gemText"+bldIndex);
+    headTextGO = GameObject.Find("headText"+bldIndex);
 
-    buyBldButton = GameObject.Find("BuildButtonText" + xx);
-    buyInstaButton = GameObject.Find("InstantButtonText" + xx);
-    buyPlansButton = GameObject.Find("BuyButtonText" + xx);
-    buyUpgButton = GameObject.Find("UpgradeButtonText" + xx);
-    parentButton = GameObject.Find("BuyButton"+xx);
+    buyBldButton = GameObject.Find("BuildButtonText" + bldIndex);
+    buyInstaButton = GameObject.Find("InstantButtonText" + bldIndex);
+    buyPlansButton = GameObject.Find("BuyButtonText" + bldIndex);
+    buyUpgButton = GameObject.Find("UpgradeButtonText" + bldIndex);
+    parentButton = GameObject.Find("BuyButton"+bldIndex);
 
-    axmGO = GameObject.Find("axmGO"+xx);
-    goldGO = GameObject.Find("goldGO"+xx);
-    suppGO = GameObject.Find("suppGO"+xx);
-    timeGO = GameObject.Find("timeGO"+xx);
-    foodGO = GameObject.Find("foodGO"+xx);
-    gemGO = GameObject.Find("gemGO"+xx);
+    axmGO = GameObject.Find("axmGO"+bldIndex);
+    goldGO = GameObject.Find("goldGO"+bldIndex);
+    suppGO = GameObject.Find("suppGO"+bldIndex);
+    timeGO = GameObject.Find("timeGO"+bldIndex);
+    foodGO = GameObject.Find("foodGO"+bldIndex);
+    gemGO = GameObject.Find("gemGO"+bldIndex);
 
 
-    ShowTimerUnderConst(xx);
+    ShowTimerUnderConst(bldIndex);
 }
 
 
-public virtual void ShowTimerUnderConst(int xx) {
+public virtual void ShowTimerUnderConst(int bldIndex) {
 
-    // The finish time is read through the field i, not xx. Purchased calls this with xx equal to
-    // i.
+    // The finish time is read through the field i, not bldIndex. Purchased calls this with
+    // bldIndex equal to i.
     int timeFinish = bldFinTime[i];
     long timeTakenSec =  ( System.DateTime.Now.Ticks - timeSinceZero) / 10000000;
 
@@ -914,10 +914,10 @@ public virtual void ShowTimerUnderConst(int xx) {
     gemGO.SetActive(true);
 
     gemTextGO.SetActive(true);
-    ((TextMesh)gemTextGO.GetComponent(typeof(TextMesh))).text = gemBC[xx].ToString();
+    ((TextMesh)gemTextGO.GetComponent(typeof(TextMesh))).text = gemBC[bldIndex].ToString();
 
-    HideBldReward(xx);
-    HideUpgReward(xx);
+    HideBldReward(bldIndex);
+    HideUpgReward(bldIndex);
 
     headTextGO.SetActive(true);
     ((TextMesh)headTextGO.GetComponent(typeof(TextMesh))).text = "for instant use";
@@ -928,17 +928,17 @@ public virtual void ShowTimerUnderConst(int xx) {
     suppTextGO.SetActive(false);
     timeTextGO.SetActive(true);
 
-    timerStart((float)(timeFinish - timeTakenSec));
+    timerStart(timeFinish - timeTakenSec);
  
- long tnow = timeFinish - timeTakenSec;
+ long timeLeft = timeFinish - timeTakenSec;
 
-    long hrs = tnow / 3600;
+    long hrs = timeLeft / 3600;
     var hrStr = "";
 
-    long mins = (tnow - (hrs * 3600)) / 60;
+    long mins = (timeLeft - (hrs * 3600)) / 60;
     var minStr = "";
 
-    long secs = tnow - (hrs * 3600) - (mins * 60);
+    long secs = timeLeft - (hrs * 3600) - (mins * 60);
     var secStr = "";
 
     if(hrs<10)
@@ -960,52 +960,52 @@ public virtual void ShowTimerUnderConst(int xx) {
 
     startTime = true;
 
-    if( currCurr[4] < gemBC[xx] )
+    if( currCurr[4] < gemBC[bldIndex] )
       gemTextGO.renderer.material.color = Color.red;
 
 } //ShowTimerUnderConst
 
 
-public virtual void FindAndStoreGO(int xx) {
+public virtual void FindAndStoreGO(int bldIndex) {
 
     GameObject TempGO;
-    TempGO = (GameObject)buildingsGO[xx];
+    TempGO = (GameObject)buildingsGO[bldIndex];
     TempGO.SetActive(true);
 
 
-    axmTextGO = GameObject.Find("axmText"+xx);
-    foodTextGO = GameObject.Find("foodText"+xx);
-    goldTextGO = GameObject.Find("goldText"+xx);
-    suppTextGO = GameObject.Find("suppText"+xx);
-    timeTextGO = GameObject.Find("timeText"+xx);
-    gemTextGO = GameObject.Find("gemText"+xx);
-    headTextGO = GameObject.Find("headText"+xx);
+    axmTextGO = GameObject.Find("axmText"+bldIndex);
+    foodTextGO = GameObject.Find("foodText"+bldIndex);
+    goldTextGO = GameObject.Find("goldText"+bldIndex);
+    suppTextGO = GameObject.Find("suppText"+bldIndex);
+    timeTextGO = GameObject.Find("timeText"+bldIndex);
+    gemTextGO = GameObject.Find("gemText"+bldIndex);
+    headTextGO = GameObject.Find("headText"+bldIndex);
 
-    buyBldButton = GameObject.Find("BuildButtonText" + xx);
-    buyInstaButton = GameObject.Find("InstantButtonText" + xx);
-    buyPlansButton = GameObject.Find("BuyButtonText" + xx);
-    buyUpgButton = GameObject.Find("UpgradeButtonText" + xx);
-    parentButton = GameObject.Find("BuyButton"+xx);
+    buyBldButton = GameObject.Find("BuildButtonText" + bldIndex);
+    buyInstaButton = GameObject.Find("InstantButtonText" + bldIndex);
+    buyPlansButton = GameObject.Find("BuyButtonText" + bldIndex);
+    buyUpgButton = GameObject.Find("UpgradeButtonText" + bldIndex);
+    parentButton = GameObject.Find("BuyButton"+bldIndex);
 
-    axmGO = GameObject.Find("axmGO"+xx);
-    goldGO = GameObject.Find("goldGO"+xx);
-    suppGO = GameObject.Find("suppGO"+xx);
-    timeGO = GameObject.Find("timeGO"+xx);
-    foodGO = GameObject.Find("foodGO"+xx);
-    gemGO = GameObject.Find("gemGO"+xx);
+    axmGO = GameObject.Find("axmGO"+bldIndex);
+    goldGO = GameObject.Find("goldGO"+bldIndex);
+    suppGO = GameObject.Find("suppGO"+bldIndex);
+    timeGO = GameObject.Find("timeGO"+bldIndex);
+    foodGO = GameObject.Find("foodGO"+bldIndex);
+    gemGO = GameObject.Find("gemGO"+bldIndex);
 
     ShowCertainBoard();
 
 } // FindAndStoreGO
 
 public virtual void CatchAllHeadGO() {
-GameObject test;
+GameObject headGO;
 
     for (var c = 0; c < 25; c++){
 
-    test = GameObject.Find("Head"+c);
-    buildingsGO.Push(test);
-    test.SetActive(false);}
+    headGO = GameObject.Find("Head"+c);
+    buildingsGO.Push(headGO);
+    headGO.SetActive(false);}
 }
 
 
@@ -1159,12 +1159,12 @@ cdt += Time.deltaTime;
   // release.
   if(nowMove == false && Input.GetMouseButtonDown (0)){
 
-     string gotIt = null;
+     string hitName = null;
      RaycastHit hit;
      Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
      if (Physics.Raycast(ray, out hit,5000)) {
-         gotIt = hit.collider.gameObject.name; 
-        CheckWhichBoard(gotIt); 
+         hitName = hit.collider.gameObject.name; 
+        CheckWhichBoard(hitName); 
      }
 
   }
@@ -1535,7 +1535,7 @@ if(!fin){
     suppTextGO.SetActive(false);
     timeTextGO.SetActive(true);
 
-    timerStart((float)bldTime[buildThisIndex]);
+    timerStart(bldTime[buildThisIndex]);
 
     int timez = bldTime[buildThisIndex];
 
@@ -1662,7 +1662,7 @@ if(fin){
     HideBldReward(buildThisIndex);
     HideUpgReward(buildThisIndex);
 
-    timerStart((float)upgTime[upgId]);
+    timerStart(upgTime[upgId]);
 
     int timez = upgTime[upgId];
 
@@ -1714,13 +1714,13 @@ public virtual IEnumerator WhichBuildingToBuild() {
 
     int epoch=0;
 
-    int buildIndexInSpecificEpoch = 0;
+    int firstUpgSlot = 0;
 
-    int bUp=0;
+    int bldIndex=0;
 
-    int checkbUp=0;
+    int upgSlot=0;
 
-    int buildIndInEpoch=0;
+    int secondUpgSlot=0;
 
     for(int i=0;i<blds.Length; i++){
 
@@ -1733,33 +1733,33 @@ public virtual IEnumerator WhichBuildingToBuild() {
 
         epoch = i/5;
 
-        buildIndexInSpecificEpoch = (epoch - 1) * 2;
+        firstUpgSlot = (epoch - 1) * 2;
 
-        buildIndInEpoch = buildIndexInSpecificEpoch + 1;
+        secondUpgSlot = firstUpgSlot + 1;
 
-          if(upgrades[buildIndexInSpecificEpoch] == 0){
-          bUp=0;
+          if(upgrades[firstUpgSlot] == 0){
+          bldIndex=0;
           // doesBldHaveUpg maps a building index to its upgrade slot. This searches backwards from
           // the upgrade slot to the building that owns it, so that building's board is shown
           // instead.
-          for(;bUp<doesBldHaveUpg.Length;bUp++){
+          for(;bldIndex<doesBldHaveUpg.Length;bldIndex++){
 
-          checkbUp = doesBldHaveUpg[bUp];
+          upgSlot = doesBldHaveUpg[bldIndex];
 
-            if(checkbUp == buildIndexInSpecificEpoch){
-            buildThis = (String)bldNames[bUp];
+            if(upgSlot == firstUpgSlot){
+            buildThis = (String)bldNames[bldIndex];
             }
           }
 
-          }else if(upgrades[buildIndInEpoch] == 0){
+          }else if(upgrades[secondUpgSlot] == 0){
 
-          bUp=0;
-          for(;bUp<doesBldHaveUpg.Length;bUp++){
+          bldIndex=0;
+          for(;bldIndex<doesBldHaveUpg.Length;bldIndex++){
 
-          checkbUp = doesBldHaveUpg[bUp];
+          upgSlot = doesBldHaveUpg[bldIndex];
 
-            if(checkbUp == buildIndInEpoch){
-            buildThis = (String)bldNames[bUp];
+            if(upgSlot == secondUpgSlot){
+            buildThis = (String)bldNames[bldIndex];
             }
           }
 
@@ -1781,30 +1781,30 @@ public virtual IEnumerator WhichBuildingToBuild() {
 
         epoch = 5;
 
-        buildIndexInSpecificEpoch = (epoch - 1) * 2;
+        firstUpgSlot = (epoch - 1) * 2;
 
-        buildIndInEpoch = buildIndexInSpecificEpoch + 1;
+        secondUpgSlot = firstUpgSlot + 1;
 
-          if(upgrades[buildIndexInSpecificEpoch] == 0){
-          bUp=0;
-          for(;bUp<doesBldHaveUpg.Length;bUp++){
+          if(upgrades[firstUpgSlot] == 0){
+          bldIndex=0;
+          for(;bldIndex<doesBldHaveUpg.Length;bldIndex++){
 
-          checkbUp = doesBldHaveUpg[bUp];
+          upgSlot = doesBldHaveUpg[bldIndex];
 
-            if(checkbUp == buildIndexInSpecificEpoch){
-            buildThis = (String)bldNames[bUp];
+            if(upgSlot == firstUpgSlot){
+            buildThis = (String)bldNames[bldIndex];
             }
           }
 
-          }else if(upgrades[buildIndInEpoch] == 0){
+          }else if(upgrades[secondUpgSlot] == 0){
 
-          bUp=0;
-          for(;bUp<doesBldHaveUpg.Length;bUp++){
+          bldIndex=0;
+          for(;bldIndex<doesBldHaveUpg.Length;bldIndex++){
 
-          checkbUp = doesBldHaveUpg[bUp];
+          upgSlot = doesBldHaveUpg[bldIndex];
 
-            if(checkbUp == buildIndInEpoch){
-            buildThis = (String)bldNames[bUp];
+            if(upgSlot == secondUpgSlot){
+            buildThis = (String)bldNames[bldIndex];
             }
           }
 
@@ -1827,9 +1827,9 @@ yield break;
 
 }
 
-public virtual void GetCurrVals(string gotIt) {
+public virtual void GetCurrVals(string bldName) {
 
-objectName = gotIt;
+objectName = bldName;
 bldClickOn = objectName;
 
            bool buildIsFinished = false, upgrdIsFinished = false;
@@ -1911,10 +1911,10 @@ currCurr[1] = currCurr[1] - returnResCost[1];
 currCurr[2] = currCurr[2] - returnResCost[2];
 
 int redSupp = (-1)*(returnResCost[0]);
-// Each value is passed negated, so the store subtracts it. The variable names do not match the
-// slots they go to; slot 1 gets the gold cost and slot 2 gets the food cost.
-int redFood = (-1)*(returnResCost[1]);
-int redGold = (-1)*(returnResCost[2]);
+// Each value is passed negated, so the store subtracts it. Slot 1 gets the gold cost and slot 2
+// gets the food cost.
+int redGold = (-1)*(returnResCost[1]);
+int redFood = (-1)*(returnResCost[2]);
 
 returnBldState[1] = 1;
 
@@ -1926,8 +1926,8 @@ int timeConst = bldConst[buildThisIndex];
 dbFile.WriteSpecific("bConst",buildThisIndex,timeConst);
 dbFile.WriteSpecific("bldArr",buildThisIndex,1);
 dbFile.WriteSpecific("currCurr", 0, redSupp );
-dbFile.WriteSpecific("currCurr", 1, redFood );
-dbFile.WriteSpecific("currCurr", 2, redGold );
+dbFile.WriteSpecific("currCurr", 1, redGold );
+dbFile.WriteSpecific("currCurr", 2, redFood );
 
 
 dbFile.WriteAll();
@@ -2060,8 +2060,8 @@ currCurr[1] = currCurr[1] - gUC[bldupgrade];
 currCurr[2] = currCurr[2] - fUC[bldupgrade];
 
 int red2Supp = (-1)*(sUC[bldupgrade]);
-int red2Food = (-1)*(gUC[bldupgrade]);
-int red2Gold = (-1)*(fUC[bldupgrade]);
+int red2Gold = (-1)*(gUC[bldupgrade]);
+int red2Food = (-1)*(fUC[bldupgrade]);
 
 
 upgConst[bldupgrade] = (int)(( System.DateTime.Now.Ticks - timeSinceZero) / 10000000);
@@ -2071,8 +2071,8 @@ dbFile.WriteSpecific("uConst",bldupgrade,timeConst);
 
 dbFile.WriteSpecific("upgArr",bldupgrade,1);
 dbFile.WriteSpecific("currCurr", 0, red2Supp );
-dbFile.WriteSpecific("currCurr", 1, red2Food );
-dbFile.WriteSpecific("currCurr", 2, red2Gold );
+dbFile.WriteSpecific("currCurr", 1, red2Gold );
+dbFile.WriteSpecific("currCurr", 2, red2Food );
 
 
 dbFile.WriteAll();
@@ -2244,18 +2244,18 @@ int [] BC = { sBC[ind], gBC[ind], fBC[ind], axmBC[ind] };
 return BC;
 }
 
-public virtual Array GetBldAndSchema(int ind2) {
+public virtual Array GetBldAndSchema(int bldIndex) {
 
 // The order is [0] schematics bought, [1] building bought. ShowCertainBoard branches on these two
 // flags.
-int [] bldSchema = { schemas[ind2], blds[ind2] };
+int [] bldSchema = { schemas[bldIndex], blds[bldIndex] };
 
 return bldSchema;
 }
 
-public virtual int DoesBldHaveUpgrade(int ind3) {
+public virtual int DoesBldHaveUpgrade(int bldIndex) {
 
-return doesBldHaveUpg[ind3];
+return doesBldHaveUpg[bldIndex];
 
 }
 
@@ -2503,15 +2503,15 @@ dbFile.WriteAll();
 }
 
 
-public virtual Array GiveBldReward(int ind3) {
+public virtual Array GiveBldReward(int bldIndex) {
 
-return (Array)(System.Array)rewardForBldArr[ind3];
+return (Array)(System.Array)rewardForBldArr[bldIndex];
 
 }
 
-public virtual Array GiveUpgradeReward(int ind4) {
+public virtual Array GiveUpgradeReward(int upgIndex) {
 
-return (Array)(System.Array)rewardForUpgArr[ind4];
+return (Array)(System.Array)rewardForUpgArr[upgIndex];
 
 }
 
