@@ -376,11 +376,11 @@ public class achChk : MonoBehaviour
 		int[] valArray = new int[25];
 		var tot = 0;
 		var epoch = 0;
-		var num = 0;
+		var bldValue = 0;
 		UnityScript.Lang.Array epochArr = dbFile.ReadSpecific("epoch");
 		epoch = RuntimeServices.UnboxInt32(epochArr[0]);
 		UnityScript.Lang.Array epochSum = new UnityScript.Lang.Array();
-		epochSum = (UnityScript.Lang.Array)new int[]{
+		epochSum = new int[]{
 				0, 
 				5, 
 				10, 
@@ -390,12 +390,12 @@ public class achChk : MonoBehaviour
 		valArray = (int[]) dbFile.ReadSpecific("bldArr").ToBuiltin(typeof(int));
 		// Epoch is read as 1-based: epoch 1 scans bldArr[0..4], epoch 3 scans bldArr[10..14]. An
 		// epoch of 0 makes epochSum[-1] fail, and anything above 5 runs past the six boundaries.
-		var minusone = RuntimeServices.UnboxInt32(epochSum[epoch - 1]);
-		var minustwo = RuntimeServices.UnboxInt32(epochSum[epoch]);
-		for ( k = minusone; k < minustwo; ++k )
+		var epochStart = RuntimeServices.UnboxInt32(epochSum[epoch - 1]);
+		var epochEnd = RuntimeServices.UnboxInt32(epochSum[epoch]);
+		for ( k = epochStart; k < epochEnd; ++k )
 		{
-			num = valArray[k];
-			if ( num > 0 )
+			bldValue = valArray[k];
+			if ( bldValue > 0 )
 			{
 				tot++;
 			}
@@ -437,7 +437,6 @@ public class achChk : MonoBehaviour
 	
 	public virtual  IEnumerator Check1000Achieve()
 	{
-		var num = 0;
 		gameSupply = scoreTextInstance.gameCounter[0];
 		gameGold = scoreTextInstance.gameCounter[1];
 		gameFood = scoreTextInstance.gameCounter[2];
@@ -447,7 +446,7 @@ public class achChk : MonoBehaviour
 				gameGold, 
 				gameFood, 
 				gameAxm, 
-				num};
+				0};
 		// This needs all four counters to equal exactly 1000. A higher count does not qualify.
 		if ( gameArr[0] == 1000 && gameArr[1] == 1000 && gameArr[2] == 1000 && gameArr[3] == 1000 && achArr[17] == 0 )
 		{
@@ -466,8 +465,8 @@ public class achChk : MonoBehaviour
 		var cnt = 0;
 		for ( cnt = 0; cnt < gemsCriteria.Length; ++cnt )
 		{
-			var lastGemNum = gemsCriteria[cnt];
-			if ( currGems >= lastGemNum && achArr[63 + cnt] == 0 )
+			var gemGoal = gemsCriteria[cnt];
+			if ( currGems >= gemGoal && achArr[63 + cnt] == 0 )
 			{
 				dbFile.WriteSpecific("achs", 63 + cnt, 1);
 				StartCoroutine(ReUpdate());
@@ -478,7 +477,6 @@ public class achChk : MonoBehaviour
 	
 	public virtual  IEnumerator CheckUnitsAchievement()
 	{
-		var num = 0;
 		gameSupply = scoreTextInstance.gameCounter[0];
 		gameGold = scoreTextInstance.gameCounter[1];
 		gameFood = scoreTextInstance.gameCounter[2];
@@ -488,7 +486,7 @@ public class achChk : MonoBehaviour
 				gameGold, 
 				gameFood, 
 				gameAxm, 
-				num};
+				0};
 		for ( i = 0; i < suppCriteria.Length; ++i )
 		{
 			// Resource r at tier i uses slot 4*i + r, so tiers 10k, 100k, 1M and 10M fill slots 0
@@ -565,40 +563,35 @@ public class achChk : MonoBehaviour
 		lvlRstGem = 0;
 		for ( var cntOne = 0; cntOne < lvlCompArr.Length; ++cntOne )
 		{
-			var num = lvlCompArr[cntOne];
-			if ( num > 0 )
+			if ( lvlCompArr[cntOne] > 0 )
 			{
 				tempTotalLvl++;
 			}
 		}
 		for ( var cntTwo = 0; cntTwo < pop1Arr.Length; ++cntTwo )
 		{
-			var num2 = pop1Arr[cntTwo];
-			if ( num2 > 0 )
+			if ( pop1Arr[cntTwo] > 0 )
 			{
 				tempTotalPT1++;
 			}
 		}
 		for ( var cntThree = 0; cntThree < pop2Arr.Length; ++cntThree )
 		{
-			var num3 = pop2Arr[cntThree];
-			if ( num3 > 0 )
+			if ( pop2Arr[cntThree] > 0 )
 			{
 				tempTotalPT2++;
 			}
 		}
 		for ( var cntFour = 0; cntFour < pop3Arr.Length; ++cntFour )
 		{
-			var num4 = pop3Arr[cntFour];
-			if ( num4 > 0 )
+			if ( pop3Arr[cntFour] > 0 )
 			{
 				tempTotalPT3++;
 			}
 		}
 		for ( var cntFive = 0; cntFive < pop4Arr.Length; ++cntFive )
 		{
-			var num5 = pop4Arr[cntFive];
-			if ( num5 > 0 )
+			if ( pop4Arr[cntFive] > 0 )
 			{
 				tempTotalPT4++;
 			}

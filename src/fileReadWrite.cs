@@ -296,10 +296,10 @@ public void WriteAll() {
 	StartCoroutine(ReadFile());
 }
 
-public Array ReadSpecific(string str1) {
+public Array ReadSpecific(string key) {
 
 	// An empty key would match every line through Contains, so it returns an empty array instead.
-	if (str1.Length == 0) return new Array();
+	if (key.Length == 0) return new Array();
 
 	for (ii=0; ii<lines2.length; ii++) {
 
@@ -307,7 +307,7 @@ public Array ReadSpecific(string str1) {
 
 		// Contains matches substrings, so a key that is part of an earlier line's name or values
 		// picks that line; the first match wins and the order of the save file matters.
-		if (currLine.Contains(str1)) {
+		if (currLine.Contains(key)) {
 			specific = (string)lines2[ii];
 			break;	
 		}
@@ -315,16 +315,16 @@ public Array ReadSpecific(string str1) {
 	}
 	
 	// If nothing matched, specific still holds whatever line was found last time.
-	string[] a = specific.Split(":"[0]);
-	string k = a[1];
+	string[] nameAndVals = specific.Split(":"[0]);
+	string valsStr = nameAndVals[1];
 
-	string[] x = k.Split(","[0]);
-	Array di = new Array();
+	string[] valStrs = valsStr.Split(","[0]);
+	Array vals = new Array();
 
-	for (int n=0; n<x.Length; n++) {
-		di[n] = UnityScript.Lang.UnityBuiltins.parseInt(x[n]);
+	for (int n=0; n<valStrs.Length; n++) {
+		vals[n] = UnityScript.Lang.UnityBuiltins.parseInt(valStrs[n]);
 	}
-	return di;
+	return vals;
 
 }
 
@@ -332,44 +332,44 @@ public Array ReadSpecific(string str1) {
 /// Adds mod to the value at index ind of the named line in lines2 only; nothing reaches disk until
 /// WriteAll. An ind past the end changes nothing.
 /// </summary>
-public void WriteSpecific(string str2, int ind, int mod) {
+public void WriteSpecific(string key, int ind, int mod) {
 
-	if (str2.Length == 0) return;
+	if (key.Length == 0) return;
 
 	for (j=0; j<lines2.length; j++) {
 
 		currLine = (string)lines2[j];
 
-		if (currLine.Contains(str2)) {
+		if (currLine.Contains(key)) {
 			specific = (string)lines2[j];
 			break;	
 		}
 
 	}
 
-	string[] a = specific.Split(":"[0]);
-	string name = a[0];
-	string k = a[1];
+	string[] nameAndVals = specific.Split(":"[0]);
+	string name = nameAndVals[0];
+	string valsStr = nameAndVals[1];
 
-	string[] x = k.Split(","[0]);
-	Array y = new Array();
+	string[] valStrs = valsStr.Split(","[0]);
+	Array vals = new Array();
 
-	for (int n=0; n<x.Length; n++) {
+	for (int n=0; n<valStrs.Length; n++) {
 		
-		if (n == ind) y[n] = (UnityScript.Lang.UnityBuiltins.parseInt(x[n]) + mod);
-		else y[n] = UnityScript.Lang.UnityBuiltins.parseInt(x[n]);
+		if (n == ind) vals[n] = (UnityScript.Lang.UnityBuiltins.parseInt(valStrs[n]) + mod);
+		else vals[n] = UnityScript.Lang.UnityBuiltins.parseInt(valStrs[n]);
 		
 	}
 
-	string by = "";
+	string joined = "";
 
-	for (int ci=0; ci < y.length; ci++) {
-		by += y[ci].ToString() + ",";
+	for (int ci=0; ci < vals.length; ci++) {
+		joined += vals[ci].ToString() + ",";
 	}
 
 	// Drops the trailing comma, so "3,0,7," becomes "3,0,7".
-	k = by.Substring(0, by.Length-1);
-	specific = name + ":" + k;
+	valsStr = joined.Substring(0, joined.Length-1);
+	specific = name + ":" + valsStr;
 	// j is still the index found by the search loop, so the line is replaced in place.
 	lines2[j] = specific;
 
@@ -388,14 +388,13 @@ public string ConvertToHash(string input) {
 	}
 
 	for (int x=0; x<input.Length; x++) {
-		var rtn = System.Convert.ToInt32(input[x]);
-		if (rtn != 13) sum += rtn;
+		var charCode = System.Convert.ToInt32(input[x]);
+		if (charCode != 13) sum += charCode;
 	}
 
-	var str = Convert(sum);
-	var rrr = "hash:" + str;
+	var hex = Convert(sum);
 
-	return rrr;
+	return "hash:" + hex;
 
 }
 
@@ -403,14 +402,14 @@ public string ConvertToHash(string input) {
 /// Builds the hex digits by repeated division by 16. For 195: quotients 12 then 0, remainders 3
 /// then 12, giving "0" + "C" + "3" = "0C3".
 /// </summary>
-public string Convert(int num) {
+public string Convert(int number) {
 
 	iii = 0;
 	hexStr = string.Empty;
 	// quotients and remainders are fields and keep longer results of earlier calls past iii, so
 	// only the first iii remainders belong to this number.
-	quotients[0] = num/16;
-	remainders[0] = num%16;
+	quotients[0] = number/16;
+	remainders[0] = number%16;
 	iii += 1;
 
 	while (true) {
@@ -428,8 +427,8 @@ public string Convert(int num) {
 	hexStr += hexdictionary[tQuoCheck];
 	jjj=iii-1;
 	while (jjj>=0) {
-		var bw = remainders[jjj];
-		hexStr += hexdictionary[(int)bw];
+		var remainder = remainders[jjj];
+		hexStr += hexdictionary[(int)remainder];
 		jjj-=1;
 	}
 	return hexStr;
@@ -446,10 +445,10 @@ public void CheckEdited() {
 
 	var oldHashArr = storedHash.Split(":"[0]);
 	var newHashArr = newHash.Split(":"[0]);
-	var oldHash = oldHashArr[1];
-	var newHashThang = newHashArr[1];
+	var oldHex = oldHashArr[1];
+	var newHex = newHashArr[1];
 
-	if (oldHash == newHashThang) edited = false;
+	if (oldHex == newHex) edited = false;
 	else edited = true;
 
 }
@@ -465,7 +464,7 @@ public IEnumerator Upgrade() {
 
 	string nowLine = "";
 	Array temp = new Array();
-	Array temp2 = new Array();
+	Array valStrs = new Array();
 
 	string nowName = "";
 	string nowValArr = "";
@@ -480,13 +479,13 @@ public IEnumerator Upgrade() {
 		nowName = (string)temp[0];
 		nowValArr = (string)temp[1];
 
-		temp2 = nowValArr.Split(","[0]);
+		valStrs = nowValArr.Split(","[0]);
 		arrCount = 0;
 
-		for (; arrCount < temp2.length; arrCount++) {
+		for (; arrCount < valStrs.length; arrCount++) {
 			// The "hash" and "version" lines are not game data and are skipped.
 			if (nowName != "hash" && nowName != "version") {
-				nowVal = (string)temp2[arrCount];
+				nowVal = (string)valStrs[arrCount];
 				nowValInt = UnityScript.Lang.UnityBuiltins.parseInt(nowVal);
 				if (nowName == "ghetla") ghetla[arrCount] = nowValInt;
 				else if (nowName == "fsgPowerArray") fsgPowerArray[arrCount] = nowValInt;
@@ -620,7 +619,7 @@ public IEnumerator FullWipe() {
 
 	string nowLine = "";
 	Array temp = new Array();
-	Array temp2 = new Array();
+	Array valStrs = new Array();
 
 	string nowName = "";
 	string nowValArr = "";
@@ -639,12 +638,12 @@ public IEnumerator FullWipe() {
 		nowName = (string)temp[0];
 		nowValArr = (string)temp[1];
 
-		temp2 = nowValArr.Split(","[0]);
+		valStrs = nowValArr.Split(","[0]);
 		arrCount = 0;
 
-		for (; arrCount < temp2.length; arrCount++) {
+		for (; arrCount < valStrs.length; arrCount++) {
 			if (nowName == "ghetla" || nowName == "isMade") {
-				nowVal = (string)temp2[arrCount];
+				nowVal = (string)valStrs[arrCount];
 				nowValInt = UnityScript.Lang.UnityBuiltins.parseInt(nowVal);
 				if (nowName == "ghetla") ghetla[arrCount] = nowValInt;
 				else if (nowName == "isMade") isMade[arrCount] = nowValInt;
@@ -679,28 +678,28 @@ public IEnumerator ResetInitialValues() {
 	int a = 0;
 	int k = 0;
 
-	string x;
-	Array y = new Array();
-	Array zz = new Array();
+	string line;
+	Array nameAndVals = new Array();
+	Array valStrs = new Array();
 
 	string name;
-	string valas;
+	string valsStr;
 	string val;
 	int valint;
 
 	for (a = 0; a < lines2.length; a++) {
 		
-		x = (string)lines2[a];
-		y = x.Split(":"[0]);
-		name = (string)y[0];
-		valas = (string)y[1];
-		zz = valas.Split(","[0]);
+		line = (string)lines2[a];
+		nameAndVals = line.Split(":"[0]);
+		name = (string)nameAndVals[0];
+		valsStr = (string)nameAndVals[1];
+		valStrs = valsStr.Split(","[0]);
 
-		for (k = 0; k < zz.length; k++) {
+		for (k = 0; k < valStrs.length; k++) {
 
 			if (name != "hash" && name != "version") {
 
-				val = (string)zz[k];
+				val = (string)valStrs[k];
 				valint = UnityScript.Lang.UnityBuiltins.parseInt(val);
 
 				if (name == "ghetla") ghetla[k] = valint;
