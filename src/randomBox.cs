@@ -80,15 +80,15 @@ public class randomBox : MonoBehaviour
         trophyArray = (new UnityScript.Lang.Array(new string[] { "Charkha", "Keep Safe Box", "Tipu Sultan's Sword", "Dancing Girl Of Mohenjo-Daro", "Kohinoor Diamond", "King's Sceptre", "Queen's Brooch", "Spice Bag" }));
         // The order must match trophyArray and the stored "trophy" flags, because the same index
         // picks the name, the prefab and the stored slot.
-        trophyGOArray = (new UnityScript.Lang.Array(new GameObject[] { (GameObject)trophy1, (GameObject)trophy2, (GameObject)trophy3, (GameObject)trophy4, (GameObject)trophy5, (GameObject)trophy6, (GameObject)trophy7, (GameObject)trophy8 }));
+        trophyGOArray = (new UnityScript.Lang.Array(new GameObject[] { trophy1, trophy2, trophy3, trophy4, trophy5, trophy6, trophy7, trophy8 }));
         // ReadSpecific below needs loaded data, so wait one frame at a time until the file reports
         // ready.
-        if (!((bool)dbFile.fileReady))
+        if (!dbFile.fileReady)
         {
             while (true)
             {
                 yield return typeof(WaitForEndOfFrame);
-                if ((bool)dbFile.fileReady)
+                if (dbFile.fileReady)
                 {
                     break;
                 }
@@ -108,15 +108,15 @@ public class randomBox : MonoBehaviour
         // A roll of 100 means a trophy, but only one the player does not yet own is given.
         if (rand == 100)
         {
-            int c = 0;
+            int ownedCount = 0;
             for (int i = 0;(i < trophies.length); i++)
             {
                 int trophyVal = RuntimeServices.UnboxInt32(trophies[i]);
-                c += trophyVal;
+                ownedCount += trophyVal;
             }
             // All 8 trophies owned: reroll from another bag entry. That entry cannot be 100, so a
             // non-trophy prize follows.
-            if ((int)c == 8)
+            if (ownedCount == 8)
             {
                 rand = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(randArray[3]);
             }
@@ -124,14 +124,14 @@ public class randomBox : MonoBehaviour
             {
                 // Random.Range with int bounds excludes the maximum, so this gives 1..8, a 1-based
                 // trophy index.
-                rand3 = (int) Mathf.Abs(UnityEngine.Random.Range(1, 9));
+                rand3 = Mathf.Abs(UnityEngine.Random.Range(1, 9));
                 if (RuntimeServices.EqualityOperator(trophies[rand3 - 1], 1))
                 {
                     // Keep drawing until an unowned trophy comes up. This ends because the check
                     // above showed at least one flag is not set.
                     while (true)
                     {
-                        rand3 = (int) Mathf.Abs(UnityEngine.Random.Range(1, 9));
+                        rand3 = Mathf.Abs(UnityEngine.Random.Range(1, 9));
                         if (!(RuntimeServices.EqualityOperator(trophies[rand3 - 1], 1)))
                         {
                             break;
@@ -219,7 +219,7 @@ public class randomBox : MonoBehaviour
             spawnPrize = gemPrize;
             spawnIndex = 4;
             // Gem amount is 1..5, since the upper bound 6 is exclusive.
-            spawnAmt = (int) Mathf.Abs(UnityEngine.Random.Range(1, 6));
+            spawnAmt = Mathf.Abs(UnityEngine.Random.Range(1, 6));
         }
         else if (rand <= chances[5])
         {
@@ -230,7 +230,7 @@ public class randomBox : MonoBehaviour
             spawnIndex = rand3 - 1;
             spawnAmt = 1;
         }
-        SpawnPrize(spawnPrize, spawnItem, ((float)spawnAmt));
+        SpawnPrize(spawnPrize, spawnItem, spawnAmt);
         StartCoroutine_Auto(UpdateDB());
     }
 
@@ -254,41 +254,41 @@ public class randomBox : MonoBehaviour
         yield return StartCoroutine(achChkInstance.CheckGemsAchieve());
     }
 
-    public virtual void SpawnPrize(GameObject trophyGO, string trophyName, float amt)
+    public virtual void SpawnPrize(GameObject prizeGO, string prizeName, float amt)
     {
         finalAmt = ((int)(amt));
         // delta starts at the full amount and is counted down to zero in Update to animate the
         // displayed value.
-        delta = ((float)finalAmt);
+        delta = finalAmt;
         // Replaces the prefab reference with the spawned instance. PlayAnims needs the instance to
         // play "makegift".
-        spawnPrize = ((GameObject)Instantiate(trophyGO, Vector3.zero, Quaternion.identity));
+        spawnPrize = ((GameObject)Instantiate(prizeGO, Vector3.zero, Quaternion.identity));
     }
     public virtual IEnumerator PlayAnims()
     {
         // Update calls this every frame while nothing is animating. animCount moves it forward one
         // stage per call, and from 2 on it does nothing.
-        if ((bool)(!(bool)playing))
+        if (!playing)
         {
-            if ((int)animCount == (int)0)
+            if (animCount == 0)
             {
                 currentObjPlay = (GameObject.Find("Chest"));
                 currentAnimation = ("openChest2");
                 currentObjPlay.animation.Play(currentAnimation);
                 animCount++;
             }
-            else if ((int)animCount == (int)1)
+            else if (animCount == 1)
             {
                 // Eases out of the finished chest clip before the lid and the prize take over.
                 currentObjPlay.animation.CrossFade(currentAnimation, (0.05f));
                 currentObjPlay = (GameObject.Find("ChestTop2"));
                 currentAnimation = ("openChestTop");
                 currentObjPlay.animation.Play(currentAnimation);
-                currentObjPlay = ((GameObject)(spawnPrize));
+                currentObjPlay = spawnPrize;
                 currentAnimation = ("makegift");
                 currentObjPlay.animation.Play(currentAnimation);
                 // The counter and text stay hidden until the gift animation has finished.
-                yield return new WaitForSeconds(((float)(((float)(currentObjPlay.animation.clip.length)))));
+                yield return new WaitForSeconds(currentObjPlay.animation.clip.length);
                 counting = true;
                 (prizeText.gameObject.renderer).enabled = true;
                 (prizeText2.gameObject.renderer).enabled = true;
@@ -300,16 +300,16 @@ public class randomBox : MonoBehaviour
     {
         // Before the first stage there is no current object, so this reports not playing and lets
         // stage 0 start.
-        return ((bool)(((UnityEngine.Object)currentObjPlay != (UnityEngine.Object)null) ? ((bool)currentObjPlay.animation.isPlaying) : false));
+        return (currentObjPlay != null) ? currentObjPlay.animation.isPlaying : false;
     }
     public virtual void LoadNextScene()
     {
         // Undo the fast-forward so the next scene runs at normal speed.
-        Time.timeScale = ((float)(1));
-        if ((bool)RuntimeServices.EqualityOperator(sceneManagerInstance.prevScene, "mainGameScene"))
+        Time.timeScale = 1;
+        if (RuntimeServices.EqualityOperator(sceneManagerInstance.prevScene, "mainGameScene"))
         {
             // Queued achievements get their own screen before going back to the city.
-            if ((bool)(achChkInstance.showAfterGame.length > 0))
+            if (achChkInstance.showAfterGame.length > 0)
             {
                 Application.LoadLevel("AchAfterGame");
             }
@@ -318,29 +318,29 @@ public class randomBox : MonoBehaviour
                 Application.LoadLevel("cityScene");
             }
         }
-        if ((bool)RuntimeServices.EqualityOperator(sceneManagerInstance.prevScene, "StoreMenuScene"))
+        if (RuntimeServices.EqualityOperator(sceneManagerInstance.prevScene, "StoreMenuScene"))
         {
             Application.LoadLevel("StoreMenuScene");
         }
     }
     public virtual void Update()
     {
-        playing = (bool)(CheckIfAnimPlaying());
-        if ((bool)(!(bool)playing))
+        playing = CheckIfAnimPlaying();
+        if (!playing)
         {
             StartCoroutine_Auto(PlayAnims());
         }
-        if ((bool)counting)
+        if (counting)
         {
-            if ((bool)(((double)delta) > (double)(0)))
+            if (delta > 0)
             {
                 // It drains at twice finalAmt per second, so any amount takes about half a second.
                 // For example, 5000 at 60 fps drops about 167 per frame.
-                delta -= (float)(((float)(finalAmt * Time.deltaTime * 2)));
-                int shownAmt = ((int)(((float)finalAmt) - Mathf.Round(delta)));
+                delta -= finalAmt * Time.deltaTime * 2;
+                int shownAmt = ((int)(finalAmt - Mathf.Round(delta)));
                 // Overshooting below zero would show more than the prize, so clamp to the prize
                 // and stop.
-                if ((int)shownAmt > (int)finalAmt)
+                if (shownAmt > finalAmt)
                 {
                     shownAmt = finalAmt;
                     counting = false;
@@ -353,15 +353,15 @@ public class randomBox : MonoBehaviour
                 counting = false;
             }
         }
-        if ((bool)Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0))
         {
             RaycastHit hit = default(RaycastHit);
             Ray ray = (Camera.main.ScreenPointToRay(Input.mousePosition));
-            if ((bool)Physics.Raycast(ray, out hit, 5000))
+            if (Physics.Raycast(ray, out hit, 5000))
             {
-                string hits = ((Collider)(hit.collider)).gameObject.name;
+                string hits = hit.collider.gameObject.name;
                 // Leaving is allowed only after both animation stages have run.
-                if ((bool)(RuntimeServices.EqualityOperator(hits, "switchScene") && RuntimeServices.EqualityOperator(animCount, 2)))
+                if (RuntimeServices.EqualityOperator(hits, "switchScene") && RuntimeServices.EqualityOperator(animCount, 2))
                 {
                     // The tap that leaves is no speed-up tap: the next scene keeps normal speed.
                     LoadNextScene();
@@ -370,9 +370,9 @@ public class randomBox : MonoBehaviour
             }
             tapCount++;
             // Any second tap anywhere speeds the whole screen up to 5x.
-            if ((bool)(tapCount >= 2))
+            if (tapCount >= 2)
             {
-                Time.timeScale = ((float)(5));
+                Time.timeScale = 5;
             }
         }
     }

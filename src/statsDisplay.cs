@@ -63,34 +63,34 @@ epochText2 = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("EpochText2").G
 lvlCompText = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("LevelsCompleteText").GetComponent(typeof(UnityEngine.TextMesh))));
 lvlCompText2 = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("LevelsCompleteText2").GetComponent(typeof(UnityEngine.TextMesh))));
 UnityEngine.GameObject currentGOs = UnityEngine.GameObject.Find("CurrentCurrencyGOs");
-currAxM = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextAxM")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currGold = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextGold")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currFood = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextFood")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currSupp = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextSupp")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currGem = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextGem")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currAxM2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextAxM2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currGold2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextGold2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currFood2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextFood2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currSupp2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextSupp2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-currGem2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)currentGOs.transform.Find("TextGem2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currAxM = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextAxM").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currGold = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextGold").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currFood = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextFood").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currSupp = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextSupp").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currGem = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextGem").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currAxM2 = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextAxM2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currGold2 = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextGold2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currFood2 = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextFood2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currSupp2 = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextSupp2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+currGem2 = ((UnityEngine.TextMesh)(currentGOs.transform.Find("TextGem2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
 UnityEngine.GameObject lifetimeGOs = UnityEngine.GameObject.Find("LifetimeCurrencyGOs");
-lifeAxM = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextAxM")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeGold = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextGold")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeFood = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextFood")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeSupp = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextSupp")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeGem = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextGem")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeAxM2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextAxM2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeGold2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextGold2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeFood2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextFood2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeSupp2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextSupp2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-lifeGem2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)lifetimeGOs.transform.Find("TextGem2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-trophy = ((UnityEngine.TextMesh)(((UnityEngine.Component)UnityEngine.GameObject.Find("TrophyGO").transform.Find("TextTrophy")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-trophy2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)UnityEngine.GameObject.Find("TrophyGO").transform.Find("TextTrophy2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-building = ((UnityEngine.TextMesh)(((UnityEngine.Component)UnityEngine.GameObject.Find("BuildingsGO").transform.Find("TextBuilding")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
-building2 = ((UnityEngine.TextMesh)(((UnityEngine.Component)UnityEngine.GameObject.Find("BuildingsGO").transform.Find("TextBuilding2")).gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeAxM = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextAxM").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeGold = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextGold").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeFood = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextFood").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeSupp = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextSupp").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeGem = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextGem").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeAxM2 = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextAxM2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeGold2 = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextGold2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeFood2 = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextFood2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeSupp2 = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextSupp2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+lifeGem2 = ((UnityEngine.TextMesh)(lifetimeGOs.transform.Find("TextGem2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+trophy = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("TrophyGO").transform.Find("TextTrophy").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+trophy2 = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("TrophyGO").transform.Find("TextTrophy2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+building = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("BuildingsGO").transform.Find("TextBuilding").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+building2 = ((UnityEngine.TextMesh)(UnityEngine.GameObject.Find("BuildingsGO").transform.Find("TextBuilding2").gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
 }
  public virtual void Start(){
-this.gameObject.transform.position = new UnityEngine.Vector3(((float)(0)), 7.754489f, -25.8f);
+this.gameObject.transform.position = new UnityEngine.Vector3(0, 7.754489f, -25.8f);
 GetStatsFromFile();
 ShowStats();
 ShowStatsOnScene();
@@ -98,34 +98,34 @@ LoadEraPic();
 }
  public virtual   void ShowStatsOnScene()
 {
-	    epochText.text = "Era : " + ((object)(statsValueArr[12])).ToString();
-   epochText2.text = "Era : " + ((object)(statsValueArr[12])).ToString();
-   lvlCompText.text = "Levels Completed : " + ((object)(statsValueArr[11])).ToString();
-   lvlCompText2.text = "Levels Completed : " + ((object)(statsValueArr[11])).ToString();
-   currAxM.text = ((object)(statsValueArr[8])).ToString();
-   currGold.text = ((object)(statsValueArr[6])).ToString();
-   currFood.text = ((object)(statsValueArr[7])).ToString();
-   currSupp.text = ((object)(statsValueArr[5])).ToString();
-   currGem.text = ((object)(statsValueArr[9])).ToString();
-   currAxM2.text = ((object)(statsValueArr[8])).ToString();
-   currGold2.text = ((object)(statsValueArr[6])).ToString();
-   currFood2.text = ((object)(statsValueArr[7])).ToString();
-   currSupp2.text = ((object)(statsValueArr[5])).ToString();
-   currGem2.text = ((object)(statsValueArr[9])).ToString();
-   lifeAxM.text = ((object)(statsValueArr[3])).ToString();
-   lifeGold.text = ((object)(statsValueArr[1])).ToString();
-   lifeFood.text = ((object)(statsValueArr[2])).ToString();
-   lifeSupp.text = ((object)(statsValueArr[0])).ToString();
-   lifeGem.text = ((object)(statsValueArr[4])).ToString();
-   lifeAxM2.text = ((object)(statsValueArr[3])).ToString();
-   lifeGold2.text = ((object)(statsValueArr[1])).ToString();
-   lifeFood2.text = ((object)(statsValueArr[2])).ToString();
-   lifeSupp2.text = ((object)(statsValueArr[0])).ToString();
-   lifeGem2.text = ((object)(statsValueArr[4])).ToString();
-   trophy.text = ((object)(statsValueArr[13])).ToString();
-   trophy2.text = ((object)(statsValueArr[13])).ToString();
-   building.text = ((object)(statsValueArr[10])).ToString();
-   building2.text = ((object)(statsValueArr[10])).ToString();
+	    epochText.text = "Era : " + statsValueArr[12].ToString();
+   epochText2.text = "Era : " + statsValueArr[12].ToString();
+   lvlCompText.text = "Levels Completed : " + statsValueArr[11].ToString();
+   lvlCompText2.text = "Levels Completed : " + statsValueArr[11].ToString();
+   currAxM.text = statsValueArr[8].ToString();
+   currGold.text = statsValueArr[6].ToString();
+   currFood.text = statsValueArr[7].ToString();
+   currSupp.text = statsValueArr[5].ToString();
+   currGem.text = statsValueArr[9].ToString();
+   currAxM2.text = statsValueArr[8].ToString();
+   currGold2.text = statsValueArr[6].ToString();
+   currFood2.text = statsValueArr[7].ToString();
+   currSupp2.text = statsValueArr[5].ToString();
+   currGem2.text = statsValueArr[9].ToString();
+   lifeAxM.text = statsValueArr[3].ToString();
+   lifeGold.text = statsValueArr[1].ToString();
+   lifeFood.text = statsValueArr[2].ToString();
+   lifeSupp.text = statsValueArr[0].ToString();
+   lifeGem.text = statsValueArr[4].ToString();
+   lifeAxM2.text = statsValueArr[3].ToString();
+   lifeGold2.text = statsValueArr[1].ToString();
+   lifeFood2.text = statsValueArr[2].ToString();
+   lifeSupp2.text = statsValueArr[0].ToString();
+   lifeGem2.text = statsValueArr[4].ToString();
+   trophy.text = statsValueArr[13].ToString();
+   trophy2.text = statsValueArr[13].ToString();
+   building.text = statsValueArr[10].ToString();
+   building2.text = statsValueArr[10].ToString();
 }
  public virtual   void GetStatsFromFile()
 {
@@ -169,7 +169,7 @@ if ((lvlValue > 0))
 }
  public virtual   void ShowStats()
 {
-	 statsValueArr = (UnityScript.Lang.Array)(System.Array)(new int[] {lifeCurrArr[0], lifeCurrArr[1], lifeCurrArr[2], lifeCurrArr[3], lifeCurrArr[4], currCurrArr[0], currCurrArr[1], currCurrArr[2], currCurrArr[3], currCurrArr[4], bldCnt, lvlComp, epoch, trophyCnt});
+	 statsValueArr = new int[] {lifeCurrArr[0], lifeCurrArr[1], lifeCurrArr[2], lifeCurrArr[3], lifeCurrArr[4], currCurrArr[0], currCurrArr[1], currCurrArr[2], currCurrArr[3], currCurrArr[4], bldCnt, lvlComp, epoch, trophyCnt};
 }
  public virtual void Update()
 {
@@ -185,7 +185,7 @@ if ((doit))
 	 if ((this.gameObject.transform.position.z >= -147))
 {
 		 float newZ;
-				 newZ = ((float)((this.gameObject.transform.position.z - ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f))));
+				 newZ = this.gameObject.transform.position.z - ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f);
 				 UnityEngine.Vector3 pos;
 				 pos = this.gameObject.transform.position;
 				 pos.z = newZ;
@@ -198,7 +198,7 @@ else{
 	 if ((this.gameObject.transform.position.z <= 0))
 {
 		 float newZ;
-				 newZ = ((float)((this.gameObject.transform.position.z + ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f))));
+				 newZ = this.gameObject.transform.position.z + ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f);
 				 UnityEngine.Vector3 pos;
 				 pos = this.gameObject.transform.position;
 				 pos.z = newZ;
@@ -229,8 +229,8 @@ this.gameObject.transform.position = bottomPos;
 }
  public virtual   void LoadEraPic()
 {
-	    UnityEngine.GameObject eraPic = ((UnityEngine.Component)UnityEngine.GameObject.Find("EraFrame").transform.Find("EraPic")).gameObject;
-   UnityEngine.Texture2D eraTexture = UnityEngine.Resources.Load("SkyBoxes/skyEpoch" + ((object)(statsValueArr[12])).ToString() + "Render", typeof(UnityEngine.Texture2D)) as UnityEngine.Texture2D;
+	    UnityEngine.GameObject eraPic = UnityEngine.GameObject.Find("EraFrame").transform.Find("EraPic").gameObject;
+   UnityEngine.Texture2D eraTexture = UnityEngine.Resources.Load("SkyBoxes/skyEpoch" + statsValueArr[12].ToString() + "Render", typeof(UnityEngine.Texture2D)) as UnityEngine.Texture2D;
    eraPic.renderer.material.mainTexture = eraTexture;
 }
 }

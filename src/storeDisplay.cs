@@ -35,14 +35,14 @@ dbFile = ((fileReadWrite)(fileManager.GetComponent(typeof(fileReadWrite))));
 sceneManagerInstance = ((sceneManager)(fileManager.GetComponent(typeof(sceneManager))));
 stateMaintainScripMusicInstance = ((stateMaintainMusicScript)(fileManager.GetComponent(typeof(stateMaintainMusicScript))));
 popUp = UnityEngine.GameObject.Find("PopUp");
-tradeSuccGO = ((UnityEngine.Component)popUp.transform.Find("TradeSucc")).gameObject;
-tradeFailedGem = ((UnityEngine.Component)popUp.transform.Find("GemFailed")).gameObject;
-tradeFailedAxm = ((UnityEngine.Component)popUp.transform.Find("AxmFailed")).gameObject;
-backGO = ((UnityEngine.Component)this.gameObject.transform.Find("backStore")).gameObject;
+tradeSuccGO = popUp.transform.Find("TradeSucc").gameObject;
+tradeFailedGem = popUp.transform.Find("GemFailed").gameObject;
+tradeFailedAxm = popUp.transform.Find("AxmFailed").gameObject;
+backGO = this.gameObject.transform.Find("backStore").gameObject;
 }
  public virtual IEnumerator Start(){
-this.gameObject.transform.position = new UnityEngine.Vector3(((float)(0)), ((float)(15)), ((float)(-24)));
-UnityEngine.Time.timeScale = ((float)(1));
+this.gameObject.transform.position = new UnityEngine.Vector3(0, 15, -24);
+UnityEngine.Time.timeScale = 1;
 tradeSuccGO.SetActive(false);
 tradeFailedGem.SetActive(false);
 tradeFailedAxm.SetActive(false);
@@ -69,7 +69,7 @@ if ((!dbFile.fileReady))
 	 if ((this.gameObject.transform.position.z >= -109))
 {
 		 float newZ;
-				 newZ = ((float)((this.gameObject.transform.position.z - ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f))));
+				 newZ = (this.gameObject.transform.position.z - ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f));
 				 UnityEngine.Vector3 pos;
 				 pos = this.gameObject.transform.position;
 				 pos.z = newZ;
@@ -82,7 +82,7 @@ else{
 	 if ((this.gameObject.transform.position.z <= -9))
 {
 		 float newZ;
-				 newZ = ((float)((this.gameObject.transform.position.z + ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f))));
+				 newZ = (this.gameObject.transform.position.z + ((UnityEngine.Input.mousePosition.y * UnityEngine.Time.deltaTime) * 0.25f));
 				 UnityEngine.Vector3 pos;
 				 pos = this.gameObject.transform.position;
 				 pos.z = newZ;
@@ -181,18 +181,18 @@ else{
 {
 	 if ((((playing == 31)) || ((playing == 32))))
 {
-	 this.gameObject.camera.orthographicSize = ((float)(40));
- this.gameObject.camera.farClipPlane = ((float)(100));
+	 this.gameObject.camera.orthographicSize = 40;
+ this.gameObject.camera.farClipPlane = 100;
  DeactivatePop();
  if ((playing == 31))
 {
-	 this.gameObject.transform.position = new UnityEngine.Vector3(((float)(0)), ((float)(15)), ((float)(-28)));
+	 this.gameObject.transform.position = new UnityEngine.Vector3(0, 15, -28);
 }
 }
 if ((playing == 23))
 {
-	 this.gameObject.camera.orthographicSize = ((float)(20));
- this.gameObject.camera.farClipPlane = ((float)(40));
+	 this.gameObject.camera.orthographicSize = 20;
+ this.gameObject.camera.farClipPlane = 40;
  ActivatePop(objectName1);
 }
 }

@@ -28,18 +28,18 @@ public	sceneManager sceneManagerInstance;
 public	stateMaintainMusicScript stateMaintainScripMusicInstance;
 
 public virtual void  Awake (){
-	var trophyDb = GameObject.Find("FileManager");
-	dbFile = (fileReadWrite) trophyDb.GetComponent<fileReadWrite>();
+	var fileManager = GameObject.Find("FileManager");
+	dbFile = fileManager.GetComponent<fileReadWrite>();
 
 	backButton = transform.gameObject.transform.Find("BackButton").gameObject;
 
-	sceneManagerInstance = (sceneManager) trophyDb.GetComponent<sceneManager>();
+	sceneManagerInstance = fileManager.GetComponent<sceneManager>();
 
-	stateMaintainScripMusicInstance = (stateMaintainMusicScript) trophyDb.GetComponent<stateMaintainMusicScript>();
+	stateMaintainScripMusicInstance = fileManager.GetComponent<stateMaintainMusicScript>();
 }
 
 public virtual void  ShowTrophies (){
-	GameObject trophies; //the trohhy object
+	GameObject trophy; //the trohhy object
 
 				//Read from the Trophy column from the database
 				Array output = dbFile.ReadSpecific("trophy");
@@ -51,29 +51,29 @@ public virtual void  ShowTrophies (){
 				int trophyLev = 0;
 
 				//Iterate through corressponding objects in the scene and assign it to the array
-				 trophies = (GameObject) GameObject.Find("Trophy1Charkha"); 
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy1Charkha"); 
+				 trophyArray.Push(trophy);
 
-				trophies = (GameObject) GameObject.Find("Trophy2KeepSafeBox"); 
-				 trophyArray.Push(trophies);    
+				trophy = GameObject.Find("Trophy2KeepSafeBox"); 
+				 trophyArray.Push(trophy);    
 
-				trophies = (GameObject) GameObject.Find("Trophy3Sword");
-				 trophyArray.Push(trophies);
+				trophy = GameObject.Find("Trophy3Sword");
+				 trophyArray.Push(trophy);
 
-				 trophies = (GameObject) GameObject.Find("Trophy4DancingGirl");
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy4DancingGirl");
+				 trophyArray.Push(trophy);
            
-				 trophies = (GameObject) GameObject.Find("Trophy5Kohinoor");
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy5Kohinoor");
+				 trophyArray.Push(trophy);
 
-				 trophies = (GameObject) GameObject.Find("Trophy6Sceptre");
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy6Sceptre");
+				 trophyArray.Push(trophy);
 
-				 trophies = (GameObject) GameObject.Find("Trophy7Brooch");
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy7Brooch");
+				 trophyArray.Push(trophy);
 
-				 trophies = (GameObject) GameObject.Find("Trophy8SpiceBag");
-				 trophyArray.Push(trophies);
+				 trophy = GameObject.Find("Trophy8SpiceBag");
+				 trophyArray.Push(trophy);
              
 				// Relies on the database trophy column listing trophies in the same order as the
 				// eight objects pushed above, and having at least eight entries.
@@ -83,9 +83,8 @@ public virtual void  ShowTrophies (){
 					// value leaves it shown.
 					if((System.Convert.ToInt32(output[trophyLev])) == 0)
 					{
-						var objec5 = trophyArray[trophyLev];
-						var objectt6 = (GameObject) objec5;
-						objectt6.SetActive(false);
+						var hiddenTrophy = (GameObject) trophyArray[trophyLev];
+						hiddenTrophy.SetActive(false);
 
 					}
 
@@ -230,11 +229,10 @@ public virtual void FinalCamPos (Vector3 rot, string hitName){
 	for (i = 0; i < lightArray.length; i++)
 	{
 		
-		var light_var = lightArray[i];
-		string light1 = (string) light_var;
-		var tableLightObj = GameObject.Find (light1);
+		string lightName = (string) lightArray[i];
+		var tableLightObj = GameObject.Find (lightName);
 
-		if (light1 == targetLight) {
+		if (lightName == targetLight) {
 			((Light) tableLightObj.transform.Find ("Spotlight1").GetComponent (typeof(Light))).intensity = 2.6f;
 			((Light) tableLightObj.transform.Find ("Spotlight2").GetComponent (typeof(Light))).intensity = 2.6f;
 			((Light) tableLightObj.transform.Find ("Spotlight3").GetComponent (typeof(Light))).intensity = 2.6f;
