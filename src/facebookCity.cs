@@ -34,10 +34,10 @@ public partial class facebookCity : MonoBehaviour
 	
 	public virtual void  Awake()
 	{
-		GameObject it = GameObject.Find("FileManager");
-		fbWrapperObject = (fbWrapper) it.GetComponent(typeof(fbWrapper));
-		dbFile = (fileReadWrite) it.GetComponent(typeof(fileReadWrite));
-		achChkInstance = (achChk) it.GetComponent(typeof(achChk));
+		GameObject fileManager = GameObject.Find("FileManager");
+		fbWrapperObject = (fbWrapper) fileManager.GetComponent(typeof(fbWrapper));
+		dbFile = (fileReadWrite) fileManager.GetComponent(typeof(fileReadWrite));
+		achChkInstance = (achChk) fileManager.GetComponent(typeof(achChk));
 		// Found by name under the main camera; Start hides it until an achievement is shown.
 		achBorder = GameObject.Find("Main Camera").transform.Find("MainCameraAch1").gameObject;
 	}

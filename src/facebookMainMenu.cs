@@ -28,9 +28,9 @@ public class facebookMainMenu : MonoBehaviour
 	
 	public virtual void  Awake()
 	{
-		GameObject it = GameObject.Find("FileManager");
-		fbWrapperObject = (fbWrapper) it.GetComponent(typeof(fbWrapper));
-		dbFile = (fileReadWrite) it.GetComponent(typeof(fileReadWrite));
+		GameObject fileManager = GameObject.Find("FileManager");
+		fbWrapperObject = (fbWrapper) fileManager.GetComponent(typeof(fbWrapper));
+		dbFile = (fileReadWrite) fileManager.GetComponent(typeof(fileReadWrite));
 	}
 	
 	public virtual IEnumerator Start()

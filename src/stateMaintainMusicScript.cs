@@ -61,10 +61,10 @@ public class stateMaintainMusicScript : MonoBehaviour
 	//***MusicOnOff End***//
 	
 	//***GetAudioClip Start***//
-	public virtual AudioClip GetAudioClip(string music)
+	public virtual AudioClip GetAudioClip(string clipPath)
 	{
         // Gives null when no resource exists at that path or it is not an AudioClip.
-        return Resources.Load(music) as AudioClip;
+        return Resources.Load(clipPath) as AudioClip;
 	}
 	//***GetAudioClip End***//
 }
